@@ -1,0 +1,12 @@
+/// <summary>
+/// Subset of the enchant material keys; each value equals the ITEM_MATERIAL entry of the same name.
+/// </summary>
+public enum ENCHANT_KEY
+{
+	ENCHANTITEM_02_MD400 = 10700002,
+	ENCHANTITEM_06_COMPRESSOR = 10700006,
+	ENCHANTITEM_07_SPANNER = 10700007,
+	ENCHANTITEM_09_PLASTIC_PANEL = 10700009,
+	ENCHANTITEM_13_SRWING_MACHINE = 10700013,
+	ENCHANTITEM_14_GLUE = 10700014,
+}

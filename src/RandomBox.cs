@@ -1,0 +1,158 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// A timed box: it starts when the player opens it and finishes boxOpeningTime minutes later.
+/// </summary>
+[System.Serializable]
+public class RandomBox
+{
+    int boxID;
+    bool boxDismantling;
+    readonly float boxOpeningTime;
+
+    /// <summary>
+    /// MinValue means the timer never started; MaxValue keeps an unstarted box from ever counting
+    /// as finished.
+    /// </summary>
+    DateTime openStartTimer = DateTime.MinValue;
+    DateTime openEndTime = DateTime.MaxValue;
+
+    public RandomBox(int id, float openTime)
+    {
+        boxID = id;
+        boxDismantling = false;
+        boxOpeningTime = openTime;
+    }
+
+    /// <summary>
+    /// Rushes the box by pulling the end time earlier by addMin minutes. On an unstarted box it
+    /// shifts MaxValue down.
+    /// </summary>
+    public void Set_Minutes(float addMin)
+    {
+        openEndTime = openEndTime.AddMinutes(-addMin);
+    }
+
+    public bool Check_CanOpen()
+    {
+        if (Check_IsOpening())
+        {
+            return false;
+        }
+
+        if (Check_OpenFinish())
+        {
+            return false;
+        }
+        return true;
+    }
+
+    public bool Check_IsOpening()
+    {
+        return boxDismantling;
+    }
+
+    /// <summary>
+    /// Only an opening box can be finished; local wall-clock time decides, so a change to the
+    /// device clock moves it.
+    /// </summary>
+    public bool Check_OpenFinish()
+    {
+        if(!Check_IsOpening())
+        {
+            return false;
+        }
+
+        return DateTime.Now >= openEndTime;
+    }
+
+    public void Progress_StartRandomBoxOpen()
+    {
+        // The first start time is kept, so restarting does not reset progress.
+        if (openStartTimer == DateTime.MinValue)
+        {
+            openStartTimer = DateTime.Now;
+        }
+
+        openEndTime = openStartTimer;
+        openEndTime = openEndTime.AddMinutes(boxOpeningTime);
+
+        boxDismantling = true;
+    }
+
+    /// <summary>
+    /// One gem per started 6 minutes left, with a minimum of 1. Example: 13 minutes left gives
+    /// ceil(2.17), which is 3 gems.
+    /// </summary>
+    public int Get_BoxOpenGemCost()
+    {
+        TimeSpan leftSpan = openEndTime - DateTime.Now;
+        int tCost = (int)Math.Ceiling(leftSpan.TotalMinutes / 6f);
+
+        if (tCost <= 0)
+        {
+            tCost = 1;
+        }
+
+        return tCost;
+    }
+
+    public string Get_LeftTime()
+    {
+
+        if (!boxDismantling)
+        {
+            // Before opening, this shows the full duration rather than a countdown.
+            DateTime fakeCoolTime = DateTime.Now.AddMinutes(boxOpeningTime);
+            TimeSpan tFakeLeftTimeSpan = fakeCoolTime - DateTime.Now;
+
+            var tMinutes = (float)tFakeLeftTimeSpan.TotalMinutes / 60f;
+            var tSeconds = (float)tFakeLeftTimeSpan.TotalMinutes % 60;
+            var tMultiSeconds = tFakeLeftTimeSpan.Seconds % 3600f % 60f;
+            return  tMinutes.ToString("00") + ":" + tSeconds.ToString("00") + ":" + tMultiSeconds.ToString("00");
+
+        }
+
+        // Hours drops whole days, so a span over 24 hours shows wrongly wrapped.
+        TimeSpan leftSpan = openEndTime - DateTime.Now;
+
+        var Hours = leftSpan.Hours % 3600f;
+        var Seconds = leftSpan.Minutes % 3600f % 60f;
+        var MultiSeconds = leftSpan.Seconds % 3600f % 60f;
+
+
+        return Hours.ToString("00") + ":" + Seconds.ToString("00") + ":" + MultiSeconds.ToString("00");
+    }
+
+    public string Get_LeftSecondTime()
+    {
+        if (!boxDismantling)
+        {
+            DateTime fakeCoolTime = DateTime.Now.AddMinutes(boxOpeningTime);
+            TimeSpan tFakeLeftTimeSpan = fakeCoolTime - DateTime.Now;
+
+            float tMinutes = (float)tFakeLeftTimeSpan.TotalHours % 60;
+            float tSeconds = (float)tFakeLeftTimeSpan.TotalMinutes % 60;
+            return tMinutes.ToString("00") + ":" + tSeconds.ToString("00") + ":" + "00";
+
+        }
+        else
+        {
+            TimeSpan leftSpan = openEndTime - DateTime.Now;
+
+            float Hours = leftSpan.Hours % 3600f;
+            float Seconds = leftSpan.Minutes % 3600f % 60f;
+            float MultiSeconds = leftSpan.Seconds % 3600f % 60f;
+
+            return Hours.ToString("00") + ":" + Seconds.ToString("00") + ":" + MultiSeconds.ToString("00");
+        }
+    }
+
+    public int Get_BoxID()
+    {
+        return boxID;
+    }
+
+
+}
