@@ -21,4 +21,6 @@ public enum ELANGUAGE
     ESText,
     FrenchText,
     THText,
+    MAX_VALUE,
+    KOREAN = KRText,
 }

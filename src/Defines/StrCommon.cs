@@ -311,6 +311,63 @@ namespace Defines
     }
 
     /// <summary>
+    /// Devito's basic underwear, paired by equipment category like Steve's.
+    /// </summary>
+    public class DevitoUnderWear
+    {
+        public const string dUWHeadSetup = "FBXModels/AllModel/de_04_a_001_setup";
+        public const string dUWHeadMaterial = "FBXModels/AllModel/Materials/de_04_a_001";
+
+        public const string dUWUpperBodySetup = "FBXModels/AllModel/de_04_b_001_setup";
+        public const string dUWUpperBodyMaterial = "FBXModels/AllModel/Materials/de_04_b_001";
+
+        public const string dUWLowerBodySetup = "FBXModels/AllModel/de_04_c_001_setup";
+        public const string dUWLowerBodyMaterial = "FBXModels/AllModel/Materials/de_04_c_001";
+
+        public const string dUWGloveSteup = "FBXModels/AllModel/de_04_d_001_setup";
+        public const string dUWGloveMaterials = "FBXModels/AllModel/Materials/de_04_d_001";
+
+        public const string dUWShoseSetup = "FBXModels/AllModel/de_04_f_001_setup";
+        public const string dUWShoseMaterial = "FBXModels/AllModel/Materials/de_04_f_001";
+
+        public static string Get_Setup(EQUIPMENT_CATEGORY parts)
+        {
+            switch (parts)
+            {
+                case EQUIPMENT_CATEGORY.Wear_Helmet:
+                    return dUWHeadSetup;
+                case EQUIPMENT_CATEGORY.Wear_Jersy:
+                    return dUWUpperBodySetup;
+                case EQUIPMENT_CATEGORY.Wear_Pants:
+                    return dUWLowerBodySetup;
+                case EQUIPMENT_CATEGORY.Wear_Gloves:
+                    return dUWGloveSteup;
+                case EQUIPMENT_CATEGORY.Wear_Shoes:
+                    return dUWShoseSetup;
+            }
+            return dUWHeadSetup;
+        }
+
+        public static string Get_Material(EQUIPMENT_CATEGORY parts)
+        {
+            switch (parts)
+            {
+                case EQUIPMENT_CATEGORY.Wear_Helmet:
+                    return dUWHeadMaterial;
+                case EQUIPMENT_CATEGORY.Wear_Jersy:
+                    return dUWUpperBodyMaterial;
+                case EQUIPMENT_CATEGORY.Wear_Pants:
+                    return dUWLowerBodyMaterial;
+                case EQUIPMENT_CATEGORY.Wear_Gloves:
+                    return dUWGloveMaterials;
+                case EQUIPMENT_CATEGORY.Wear_Shoes:
+                    return dUWShoseMaterial;
+            }
+            return dUWHeadMaterial;
+        }
+    }
+
+    /// <summary>
     /// Some materials here carry a different number than their setup, so one name cannot be derived
     /// from the other.
     /// </summary>

@@ -1,0 +1,209 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The race scene's manager: makes a rider and its race data for each player from GameStruct,
+/// starts the UI and the countdown, keeps the racing state and the race clock.
+/// </summary>
+public class DownHillRider : MonoBehaviour
+{
+    static DownHillRider instance;
+
+    public static DownHillRider Instance
+    {
+        get { return instance; }
+    }
+
+    [SerializeField]
+    private GameObject riderPrefab;
+    [SerializeField]
+    private Transform[] startPositions;
+    [SerializeField]
+    private float retireTimer = 3f;
+    [SerializeField]
+    private float restartFadeTime = 0.5f;
+
+    public int iRiderCount;
+    // The race clock; a stopwatch, so it ignores the time scale.
+    public System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+
+    RIDING_GAME_MODE gameMode;
+    RacingState racingState = RacingState.Racing_Ready;
+    List<PlayerRaceData> playerDataList = new List<PlayerRaceData>();
+    GhostSaveObjMgr ghostSaveObjMgr = new GhostSaveObjMgr();
+    int goalInCount;
+
+    public GhostSaveObjMgr GhostSaveObjMgr
+    {
+        get { return ghostSaveObjMgr; }
+    }
+
+    public float GetRetireTimer
+    {
+        get { return retireTimer; }
+    }
+
+    void Awake()
+    {
+        instance = this;
+        gameMode = GameStruct.Instance.mode;
+        iRiderCount = Mathf.Max(1, GameStruct.Instance.wantedPlayerCount);
+    }
+
+    void Start()
+    {
+        Init_Riders();
+
+        PlayUIManager.Instance.Init_PlayUI();
+        PlayUIManager.Instance.SetRankUI();
+        PlayUIManager.Instance.PlayTrafficEffect();
+    }
+
+    void Update()
+    {
+        if (racingState == RacingState.Raicng_Riding)
+        {
+            PlayUIManager.Instance.UpdateRaceTimer(iRiderCount, sw.ElapsedMilliseconds);
+        }
+    }
+
+    /// <summary>
+    /// One rider per wanted player, at its start position, dressed in its cloth index and given the
+    /// current character's per-level stats. Each one's rank weight is registered from the start.
+    /// </summary>
+    void Init_Riders()
+    {
+        for (int i = 0; i < iRiderCount; i++)
+        {
+            PlayerNum playerNum = (PlayerNum)(i + 1);
+            int clothIdx;
+            GameStruct.Instance.startPlayerInfo.TryGetValue(playerNum, out clothIdx);
+
+            GameObject riderObj = Instantiate(riderPrefab);
+            riderObj.name = "Rider" + Defines.PublicFunc.GetPlayerSuffix(playerNum);
+            if (startPositions != null && i < startPositions.Length)
+            {
+                riderObj.transform.position = startPositions[i].position;
+                riderObj.transform.rotation = startPositions[i].rotation;
+            }
+
+            RunnerControll runner = riderObj.GetComponent<RunnerControll>();
+            PlayerRaceData playerData = new PlayerRaceData(playerNum, runner, riderObj.GetComponent<RiderControll>());
+            playerDataList.Add(playerData);
+
+            runner.Init_Player(this, playerNum, clothIdx);
+            runner.Init_LvPerInGameStat(ItemDB.Get_CharacterDB().inGameStatData);
+            PlayUIManager.Instance.dicRaceRankWeight[playerNum] = 0;
+        }
+    }
+
+    public RIDING_GAME_MODE Get_GameMode()
+    {
+        return gameMode;
+    }
+
+    public bool Check_GameMode(RIDING_GAME_MODE mode)
+    {
+        return gameMode == mode;
+    }
+
+    public bool Check_RacingState(RacingState state)
+    {
+        return racingState == state;
+    }
+
+    /// <summary>
+    /// Riding starts the race clock; the ending stops it.
+    /// </summary>
+    public void Set_RacingStateChange(RacingState state)
+    {
+        racingState = state;
+        if (state == RacingState.Raicng_Riding)
+        {
+            sw.Start();
+        }
+        else if (state == RacingState.Racing_Ending)
+        {
+            sw.Stop();
+        }
+    }
+
+    public int GetRiderCount()
+    {
+        return iRiderCount;
+    }
+
+    public PlayerRaceData GetPlayerData(PlayerNum playerNum)
+    {
+        return GetPlayerData((int)playerNum - 1);
+    }
+
+    public PlayerRaceData GetPlayerData(int index)
+    {
+        if (index < 0 || index >= playerDataList.Count)
+        {
+            return null;
+        }
+        return playerDataList[index];
+    }
+
+    public List<PlayerRaceData> GetPlayerDataList()
+    {
+        return playerDataList;
+    }
+
+    /// <summary>
+    /// The next place in arrival order.
+    /// </summary>
+    public int Progress_AddGoalIn()
+    {
+        return ++goalInCount;
+    }
+
+    public long CallGetResultTime()
+    {
+        return sw.ElapsedMilliseconds;
+    }
+
+    public void DestroyPlayerObject()
+    {
+        for (int i = 0; i < playerDataList.Count; i++)
+        {
+            Destroy(playerDataList[i].GetRunner.gameObject);
+        }
+        playerDataList.Clear();
+    }
+
+    public void DestroyGameStruct()
+    {
+        Destroy(GameStruct.Instance.gameObject);
+    }
+
+    /// <summary>
+    /// Loads the race scene again after the fade; GameStruct keeps the set-up.
+    /// </summary>
+    public void PushRestartGame()
+    {
+        StartCoroutine(Progress_RestartGame());
+    }
+
+    IEnumerator Progress_RestartGame()
+    {
+        yield return new WaitForSeconds(restartFadeTime);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+    }
+
+    public IEnumerator GoHomeScene()
+    {
+        yield return null;
+        SceneManager.LoadScene(KeyEnum.GetKeyValue(KEY_SCENE_LIST.KEY_HOME_SCENE));
+    }
+
+    public IEnumerator GoMultyPlayerSettingScene()
+    {
+        yield return null;
+        SceneManager.LoadScene(KeyEnum.GetKeyValue(KEY_SCENE_LIST.KEY_MULTY_PLAYER_CHAR_SETTING_SCENE));
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A home task button, which shows a label when its gym stat goes up.
+/// </summary>
+public class HomeTaskButton : MonoBehaviour
+{
+    public void Progress_GymStatupLabel()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A label whose text comes from the text table by key.
+/// </summary>
+public class LocalizeLabel : UILabel
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The camera of a rider's minimap.
+/// </summary>
+public class MinimapCamera : MonoBehaviour
+{
+}

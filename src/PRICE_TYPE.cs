@@ -1,0 +1,5 @@
+public enum PRICE_TYPE
+{
+    CASH,
+    GOLD,
+}

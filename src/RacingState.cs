@@ -1,0 +1,6 @@
+public enum RacingState
+{
+    Racing_Ready,
+    Raicng_Riding,
+    Racing_Ending,
+}

@@ -1,0 +1,5 @@
+public enum RiderCrashSide
+{
+    LEFT,
+    RIGHT,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// What a logged resource change was for.
+/// </summary>
+public enum UseLogType
+{
+    NONE = 0,
+}

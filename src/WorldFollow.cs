@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// World-space UI that follows a rider.
+/// </summary>
+public class WorldFollow : MonoBehaviour
+{
+}
