@@ -102,10 +102,9 @@ public class NowLoadingScene : BaseScene
         }
 
         loadingBar.value = 1f;
-        map1.allowSceneActivation = false;
 
-        // The follow-up scene is loaded additively on top of the map.
+        // The follow-up scene is loaded additively on top of the map, then the map is let in.
         SceneManager.LoadScene(nextSceneInfo.GetNextSceneName(), LoadSceneMode.Additive);
-
+        map1.allowSceneActivation = true;
     }
 }
