@@ -78,6 +78,7 @@ public class ProjectProfile : MonoBehaviour
 									UnityEngine.Profiling.Profiler.GetTotalUnusedReservedMemoryLong()/1048576
 									);	
 
+			gui.text = tx.ToString();
 			frames = 0f;
 			lastInterval = timeNow;
 		}

@@ -91,7 +91,7 @@ namespace EncryptDecrypt
 
                 using (var cs = new CryptoStream(fsOut, AES.CreateEncryptor(), CryptoStreamMode.Write))
                 {
-                    var _data = new byte[fsCrypt.Length - 1];
+                    var _data = new byte[fsCrypt.Length];
                     fsCrypt.Read(_data, 0, _data.Length);
                     cs.Write(_data, 0, _data.Length);
 
@@ -106,7 +106,7 @@ namespace EncryptDecrypt
 
         public static void AES_Decrypt(string encryptedFile, string decryptedFile, byte[] passwordBytes)
         {
-            var IV = new byte[] { 8, 7, 6, 5, 4, 3, 2, 1 };
+            var IV = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 };
 			var fsCrypt = new FileStream(encryptedFile, FileMode.Open, FileAccess.Read);
 
             using (var AES = new RijndaelManaged())
@@ -124,7 +124,7 @@ namespace EncryptDecrypt
 
 				using (var cs = new CryptoStream(fsOut, AES.CreateDecryptor(), CryptoStreamMode.Write))
                 {
-					var _data = new byte[fsCrypt.Length - 1];
+					var _data = new byte[fsCrypt.Length];
 					fsCrypt.Read(_data, 0, _data.Length);
 					cs.Write(_data, 0, _data.Length);
 					fsCrypt.Flush();
@@ -154,7 +154,7 @@ namespace EncryptDecrypt
 
 				using (var cs = new CryptoStream(fsInput, AES.CreateEncryptor(), CryptoStreamMode.Write))
 				{
-					var _data = new byte[fsInput.Length - 1];
+					var _data = new byte[fsInput.Length];
 					fsInput.Read(_data, 0, _data.Length);
 					cs.Write(_data, 0, _data.Length);
 
@@ -184,7 +184,7 @@ namespace EncryptDecrypt
 
 				using (var cs = new CryptoStream(fsOut, AES.CreateDecryptor(), CryptoStreamMode.Write))
 				{
-					var _data = new byte[fsCrypt.Length - 1];
+					var _data = new byte[fsCrypt.Length];
 					fsCrypt.Read(_data, 0, _data.Length);
 					cs.Write(_data, 0, _data.Length);
 

@@ -112,9 +112,10 @@ public static class SceneManager
     {
         if (mode == LoadSceneMode.Single)
         {
+            // Roots kept by DontDestroyOnLoad or flagged DontSave survive, as in the engine.
             foreach (GameObject go in Engine.objects.ToArray())
             {
-                if (go.transform.parentT is null && !go.keepOnLoad && !go.destroyed)
+                if (go.transform.parentT is null && !go.keepOnLoad && (go.hideFlags & HideFlags.DontSave) != HideFlags.DontSave && !go.destroyed)
                 {
                     go.DestroyNow();
                 }
