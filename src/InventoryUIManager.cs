@@ -1,7 +1,9 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// The inventory screen.
+/// The inventory screen: the item slots filled from the current character's items, the owned
+/// enchant materials, the stat total of the equipped items and the middle toggles of each part.
 /// </summary>
 public class InventoryUIManager : MonoBehaviour
 {
@@ -11,27 +13,77 @@ public class InventoryUIManager : MonoBehaviour
         BIKE,
     }
 
+    [SerializeField] private ItemInfoUI[] itemSlots;
+    [SerializeField] private UIToggle[] wearMiddleToggles;
+    [SerializeField] private UIToggle[] bikeMiddleToggles;
+    // One label per ENCHANT_KEY, in the enum's order.
+    [SerializeField] private UILabel[] materialLabels;
+    [SerializeField] private UILabel statGageLabel;
+    // Shown only while the left popup is open.
+    [SerializeField] private GameObject[] disableObjs;
+
+    private void Start()
+    {
+        Refresh_InventoryUI();
+    }
+
     public void Progress_WearMiddleToggleActive(int index)
     {
+        Set_Toggle(wearMiddleToggles, index);
     }
 
     public void Progress_BikeMiddleToggleActive(int index)
     {
+        Set_Toggle(bikeMiddleToggles, index);
+    }
+
+    private void Set_Toggle(UIToggle[] toggles, int index)
+    {
+        for (int i = 0; i < toggles.Length; i++)
+        {
+            toggles[i].value = i == index;
+        }
     }
 
     public void Refresh_Material()
     {
+        Array keys = Enum.GetValues(typeof(ENCHANT_KEY));
+        for (int i = 0; i < materialLabels.Length && i < keys.Length; i++)
+        {
+            materialLabels[i].text = ItemDB.Get_CharacterDB().Get_Resource((int)keys.GetValue(i)).ToString();
+        }
     }
 
     public void Refresh_StatGage()
     {
+        int stat = 0;
+        foreach (ItemData item in ItemDB.Get_CharacterDB().items)
+        {
+            stat += item.bEquip ? item.Get_FinalStat() : 0;
+        }
+        statGageLabel.text = stat.ToString();
     }
 
+    /// <summary>
+    /// Slots past the owned items are hidden.
+    /// </summary>
     public void Refresh_InventoryUI()
     {
+        var items = ItemDB.Get_CharacterDB().items;
+        for (int i = 0; i < itemSlots.Length; i++)
+        {
+            itemSlots[i].Init_ItemData(i < items.Count ? items[i] : null);
+            itemSlots[i].gameObject.SetActive(i < items.Count);
+        }
+        Refresh_Material();
+        Refresh_StatGage();
     }
 
     public void Progress_DisableObjFalse()
     {
+        foreach (GameObject obj in disableObjs)
+        {
+            obj.SetActive(false);
+        }
     }
 }

@@ -1,11 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// An item slot of the inventory.
+/// An item slot of the inventory: the item it holds and its enchant level.
 /// </summary>
 public class ItemInfoUI : MonoBehaviour
 {
+    [SerializeField] private UILabel enchantLabel;
+
     private ItemData itemData;
+
+    public void Init_ItemData(ItemData item)
+    {
+        itemData = item;
+        Refresh_ItemInfo();
+    }
 
     public ItemData Get_ItemData()
     {
@@ -17,12 +25,16 @@ public class ItemInfoUI : MonoBehaviour
         return (TYPE_KEY)(int)itemData.itemType;
     }
 
+    /// <summary>
+    /// Equipped items and sets cannot be disassembled.
+    /// </summary>
     public bool Check_CanDisassemble()
     {
-        return false;
+        return itemData != null && !itemData.bEquip && !Get_MyItemType().Check_TypeIsWearSet() && !Get_MyItemType().Check_TypeIsBikeSet();
     }
 
     public void Refresh_ItemInfo()
     {
+        enchantLabel.text = itemData == null ? string.Empty : "+" + itemData.curEnchantVal;
     }
 }
