@@ -5,7 +5,11 @@ using UnityEngine;
 /// </summary>
 public class HomeTaskButton : MonoBehaviour
 {
+    [SerializeField]
+    private GameObject gymStatupLabel;
+
     public void Progress_GymStatupLabel()
     {
+        gymStatupLabel.SetActive(true);
     }
 }

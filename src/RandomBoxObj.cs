@@ -5,7 +5,12 @@ using UnityEngine;
 /// </summary>
 public class RandomBoxObj : MonoBehaviour
 {
+    // 튜토리얼 화살표
+    [SerializeField]
+    private GameObject tutorialArrow;
+
     public void Progress_TutorialArrow(bool active)
     {
+        tutorialArrow.SetActive(active);
     }
 }

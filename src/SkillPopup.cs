@@ -5,7 +5,12 @@ using UnityEngine;
 /// </summary>
 public class SkillPopup : MonoBehaviour
 {
+    // 튜토리얼 화살표
+    [SerializeField]
+    private GameObject tutoArrow;
+
     public void Progress_TutoArrow()
     {
+        tutoArrow.SetActive(true);
     }
 }
