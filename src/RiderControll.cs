@@ -2,35 +2,69 @@ using UnityEngine;
 
 /// <summary>
 /// The bike rider's state on the course: damage, air, goal and boost, crashes and its start position.
+/// Air, goal and boost are the state of the rider's RunnerControll beside it.
 /// </summary>
 public class RiderControll : MonoBehaviour
 {
+    [SerializeField]
+    float crashTime = 1.5f;
+
+    RunnerControll runner;
+    Animator myAnimator;
+    Vector3 vecStartPos;
+    bool bDamage;
+
+    void Awake()
+    {
+        runner = GetComponent<RunnerControll>();
+        myAnimator = GetComponent<Animator>();
+    }
+
+    void Start()
+    {
+        // 출발 위치: the place the race manager set before the course let the rider go.
+        vecStartPos = transform.localPosition;
+    }
+
     public bool Check_IsDamageState()
     {
-        return false;
+        return bDamage;
     }
 
     public bool Check_IsAir()
     {
-        return false;
+        return runner.bJump;
     }
 
     public bool Check_IsGoalIn()
     {
-        return false;
+        return runner.GetGoaln();
     }
 
     public bool Check_IsBoost()
     {
-        return false;
+        return runner.bBoostUP;
     }
 
+    /// <summary>
+    /// Falls to the given side: a road wall knocks the bike (crash sound), an obstacle stuns the
+    /// rider (stun sound). The rider stays damaged for crashTime seconds.
+    /// </summary>
     public void Progress_RiderCrash(RiderCrashSide side, bool roadWall)
     {
+        bDamage = true;
+        myAnimator.Play("Crash_" + side);
+        SoundMgr.Instance.PlayOneShot(roadWall ? SoundMgr.Instance.bikeCrashSound : SoundMgr.Instance.stunSound);
+        Invoke("Progress_CrashEnd", crashTime);
+    }
+
+    void Progress_CrashEnd()
+    {
+        bDamage = false;
     }
 
     public Vector3 Get_StartPos()
     {
-        return Vector3.zero;
+        return vecStartPos;
     }
 }

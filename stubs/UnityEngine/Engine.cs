@@ -55,6 +55,8 @@ public static class Engine
                 {
                     if (c is Rigidbody rb && !rb.destroyed && go.activeInHierarchy)
                     {
+                        rb.velocity += rb.pendingVelocity;
+                        rb.pendingVelocity = Vector3.zero;
                         go.transform.position += rb.velocity * Time.fixedDeltaTime;
                     }
                 }

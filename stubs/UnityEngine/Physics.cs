@@ -12,27 +12,29 @@ public enum ForceMode
     Acceleration = 5,
 }
 
-// No gravity; the engine moves the transform by velocity in each fixed step.
+// No gravity; the engine adds the forces and moves the transform by velocity in each fixed step.
 public class Rigidbody : Component
 {
     public Vector3 velocity { get; set; }
     public float mass { get; set; } = 1f;
+    // Forces wait for the next fixed step, as in the engine, so a velocity set after AddForce keeps them.
+    internal Vector3 pendingVelocity;
 
     public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
     {
         switch (mode)
         {
             case ForceMode.Force:
-                velocity += force / mass * Time.fixedDeltaTime;
+                pendingVelocity += force / mass * Time.fixedDeltaTime;
                 break;
             case ForceMode.Acceleration:
-                velocity += force * Time.fixedDeltaTime;
+                pendingVelocity += force * Time.fixedDeltaTime;
                 break;
             case ForceMode.Impulse:
-                velocity += force / mass;
+                pendingVelocity += force / mass;
                 break;
             default:
-                velocity += force;
+                pendingVelocity += force;
                 break;
         }
     }
