@@ -91,11 +91,43 @@ public class DownHillRider : MonoBehaviour
 
             RunnerControll runner = riderObj.GetComponent<RunnerControll>();
             PlayerRaceData playerData = new PlayerRaceData(playerNum, runner, riderObj.GetComponent<RiderControll>());
+            playerData.bodyID = Get_RiderBodyID(playerData);
             playerDataList.Add(playerData);
 
             runner.Init_Player(this, playerNum, clothIdx);
             runner.Init_LvPerInGameStat(ItemDB.Get_CharacterDB().inGameStatData);
             PlayUIManager.Instance.dicRaceRankWeight[playerNum] = 0;
+        }
+    }
+
+    /// <summary>
+    /// The player's riders are the current character; the world grand prix's other rider is its
+    /// boss (by name key); nothing names 4-player PvE's AI riders, so they have none (0).
+    /// </summary>
+    int Get_RiderBodyID(PlayerRaceData playerData)
+    {
+        if (playerData.Check_IsPlayer())
+        {
+            return ItemDB.Get_CharacterDB().bodyID;
+        }
+        if (Check_GameMode(RIDING_GAME_MODE.WORLD_GRAND_PRIX))
+        {
+            return GlobalDataManager.Get_BossNameKey(GlobalDataManager.GetInstance().iEnemyCharIdx);
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Once started (a frame after the course wakes them), each rider weighs its rank from base 0
+    /// plus its distance from its start position, so the one farthest along ranks highest.
+    /// </summary>
+    IEnumerator Progress_SetRankWeight()
+    {
+        yield return null;
+        for (int i = 0; i < playerDataList.Count; i++)
+        {
+            GameObject rankMarker = startPositions != null && i < startPositions.Length ? startPositions[i].gameObject : null;
+            playerDataList[i].GetRunner.SetRankWeight(0, rankMarker);
         }
     }
 
@@ -115,7 +147,7 @@ public class DownHillRider : MonoBehaviour
     }
 
     /// <summary>
-    /// Riding starts the race clock; the ending stops it.
+    /// Riding starts the race clock and the rank weights.
     /// </summary>
     public void Set_RacingStateChange(RacingState state)
     {
@@ -123,10 +155,23 @@ public class DownHillRider : MonoBehaviour
         if (state == RacingState.Raicng_Riding)
         {
             sw.Start();
+            StartCoroutine(Progress_SetRankWeight());
         }
-        else if (state == RacingState.Racing_Ending)
+    }
+
+    /// <summary>
+    /// After an arrival: the race ends once the player's rider is in (every rider in multi-player),
+    /// which stops the panels' clock; the stopwatch times the riders still out and stops at the last.
+    /// </summary>
+    public void Progress_CheckRaceEnd(bool player)
+    {
+        if (goalInCount >= iRiderCount)
         {
             sw.Stop();
+        }
+        if (goalInCount >= iRiderCount || (player && !Check_GameMode(RIDING_GAME_MODE.MULTY_GAME)))
+        {
+            Set_RacingStateChange(RacingState.Racing_Ending);
         }
     }
 
@@ -186,6 +231,8 @@ public class DownHillRider : MonoBehaviour
     /// </summary>
     public void PushRestartGame()
     {
+        // The pause menu offers it too, which leaves the time scale near 0.
+        Time.timeScale = 1f;
         StartCoroutine(Progress_RestartGame());
     }
 

@@ -9,6 +9,8 @@ public class PlayerRaceData
     ResultRank resultRank = ResultRank.NONE;
 
     public SkillManager skillManager = new SkillManager();
+    // The character's body ID, or the boss's name key, shown as the rider's name in the results.
+    public int bodyID;
 
     public PlayerRaceData(PlayerNum num, RunnerControll runnerControll, RiderControll riderControll)
     {
@@ -55,17 +57,25 @@ public class PlayerRaceData
     }
 
     /// <summary>
-    /// The player's own rider (player 1, or every rider in multi-player) wins in first place and
-    /// loses otherwise; an AI rider only stops.
+    /// A player's own rider: player 1, or every rider in multi-player; the others are AI riders.
+    /// </summary>
+    public bool Check_IsPlayer()
+    {
+        return playerNum == PlayerNum.Player_Num1 || DownHillRider.Instance.Check_GameMode(RIDING_GAME_MODE.MULTY_GAME);
+    }
+
+    /// <summary>
+    /// The player's own rider wins in first place and loses otherwise; an AI rider only stops.
     /// </summary>
     public void Progress_GoalIn()
     {
         DownHillRider downHillRider = DownHillRider.Instance;
         resultRank = (ResultRank)downHillRider.Progress_AddGoalIn();
-        bool player = playerNum == PlayerNum.Player_Num1 || downHillRider.Check_GameMode(RIDING_GAME_MODE.MULTY_GAME);
+        bool player = Check_IsPlayer();
 
         PlayUIManager.Instance.UpdatePlayerRankUI(resultRank, playerNum);
-        PlayUIManager.Instance.Progress_PlayerRaceGoalInUI(playerNum, ItemDB.Get_CharacterDB().bodyID, player, resultRank);
+        PlayUIManager.Instance.Progress_PlayerRaceGoalInUI(playerNum, bodyID, player, resultRank);
+        downHillRider.Progress_CheckRaceEnd(player);
 
         if (!player)
         {
