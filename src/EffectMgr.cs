@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -16,31 +14,13 @@ public class EffectMgr
 
     static EffectMgr instance;
 
-    Dictionary<EFFECT_TYPE, string[]> dicEffect = new Dictionary<EFFECT_TYPE, string[]>();
-
     public static EffectMgr GetInstance()
     {
         if (instance == null)
         {
             instance = new EffectMgr();
-            instance.Load_EffectTable();
         }
         return instance;
-    }
-
-    void Load_EffectTable()
-    {
-        TextAsset table = Resources.Load("Tables/Effect") as TextAsset;
-        string[] lines = table.text.Replace("\r", "").Split('\n');
-        // Type,Path,LifeTime
-        for (int i = 1; i < lines.Length; i++)
-        {
-            string[] cells = lines[i].Split(',');
-            if (cells.Length == 3)
-            {
-                dicEffect[(EFFECT_TYPE)Enum.Parse(typeof(EFFECT_TYPE), cells[0])] = cells;
-            }
-        }
     }
 
     /// <summary>
@@ -48,12 +28,12 @@ public class EffectMgr
     /// </summary>
     public EffectObj FireEffect(EFFECT_TYPE type, GameObject target, Vector3 offset)
     {
-        string[] effect = dicEffect[type];
-        GameObject effectObj = GameObject.Instantiate(Resources.Load(effect[1])) as GameObject;
+        TableManager tableManager = TableManager.GetInstance();
+        GameObject effectObj = GameObject.Instantiate(Resources.Load(tableManager.Get_EffectPath(type))) as GameObject;
         effectObj.transform.parent = target.transform;
         effectObj.transform.localPosition = offset;
         EffectObj effectComp = effectObj.AddComponent<EffectObj>();
-        float lifeTime = float.Parse(effect[2], System.Globalization.CultureInfo.InvariantCulture);
+        float lifeTime = tableManager.Get_EffectLifeTime(type);
         if (lifeTime > 0.0f)
         {
             effectComp.Invoke("DeadSelf", lifeTime);

@@ -23,6 +23,7 @@ public class TableManager
     Dictionary<int, MultyRacingClothData> dicMultyRacingCloth = new Dictionary<int, MultyRacingClothData>();
     Dictionary<int, WorldGrandPrixBossData> dicWorldGrandPrixBoss = new Dictionary<int, WorldGrandPrixBossData>();
     Dictionary<int, string> dicCharacterPortrait = new Dictionary<int, string>();
+    Dictionary<EffectMgr.EFFECT_TYPE, Dictionary<string, string>> dicEffect = new Dictionary<EffectMgr.EFFECT_TYPE, Dictionary<string, string>>();
 
     public static TableManager GetInstance()
     {
@@ -147,6 +148,11 @@ public class TableManager
         foreach (var row in Load_Table("Character"))
         {
             dicCharacterPortrait[Get_Int(row, "Key")] = row["Portrait"];
+        }
+
+        foreach (var row in Load_Table("Effect"))
+        {
+            dicEffect[Get_Enum<EffectMgr.EFFECT_TYPE>(row, "Type")] = row;
         }
     }
 
@@ -410,5 +416,18 @@ public class TableManager
     {
         string portrait;
         return dicCharacterPortrait.TryGetValue(characterKey, out portrait) ? portrait : string.Empty;
+    }
+
+    public string Get_EffectPath(EffectMgr.EFFECT_TYPE type)
+    {
+        return dicEffect[type]["Path"];
+    }
+
+    /// <summary>
+    /// Seconds the effect stays; 0 keeps it until it is removed.
+    /// </summary>
+    public float Get_EffectLifeTime(EffectMgr.EFFECT_TYPE type)
+    {
+        return Get_Float(dicEffect[type], "LifeTime");
     }
 }
