@@ -10,7 +10,7 @@ public class CharacterSelectTests
     // with their animators, the description panel, the game-start button and the popups.
     static CharacterSelect MakeSelect()
     {
-        HomeTests.MakeSound();
+        TestKit.Sound();
         KEY_CHARACTER_LIST[] order = { KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE, KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE, KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO };
         var infos = new CharacterInfo[3];
         var animators = new AnimatoresHave[3];

@@ -6,25 +6,12 @@ using static TestKit;
 
 public class HomeTests
 {
-    // The sound object every scene has: an AudioSource and the clips the scripts play.
-    public static void MakeSound()
-    {
-        GameObject obj = Obj("SoundMgr", false);
-        obj.AddComponent<AudioSource>();
-        SoundMgr sound = obj.AddComponent<SoundMgr>();
-        foreach (string clip in new[] { "popupSound", "clickSound", "charSelectSound", "homeSwipe" })
-        {
-            Set(sound, clip, new AudioClip(clip));
-        }
-        obj.SetActive(true);
-    }
-
     public static int Played(string clip) => SoundMgr.Instance.myAudio.playedClips.FindAll(c => c.name == clip).Count;
 
     // The home scene: its portrait, profile popup, three room arrows and eight street buttons.
     static HomeScene MakeHome(HomeTaskButton taskButton = null)
     {
-        MakeSound();
+        Sound();
         ProfilePopup popup = Widget<ProfilePopup>("Profile", false);
         HomePortrait portrait = Make<HomePortrait>("Portrait", "characterSprite", Widget<UISprite>("S"), "characterName", Widget<UILabel>("N"),
             "playerBadge", Widget<UISprite>("B"), "lvLabel", Widget<UILabel>("L"), "expSlider", Widget<UISlider>("E"),

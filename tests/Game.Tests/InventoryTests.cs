@@ -32,13 +32,7 @@ public class InventoryTests
 
         public Scene()
         {
-            GameObject sound = TestKit.Obj("SoundMgr", false);
-            audio = sound.AddComponent<AudioSource>();
-            SoundMgr mgr = sound.AddComponent<SoundMgr>();
-            mgr.clickSound = new AudioClip("click");
-            mgr.enchantSound = new AudioClip("enchant");
-            mgr.itemRepairSound = new AudioClip("repair");
-            sound.SetActive(true);
+            audio = TestKit.Sound().myAudio;
 
             slots = Many(30, i => Slot());
             materials = Many(6, i => L());
@@ -109,7 +103,7 @@ public class InventoryTests
         Engine.RunFor(1.5f);
         s.popup.ButtonRelease_AddEnchantItem();
         Assert.Equal("(20/20)", s.count.text);
-        Assert.Equal(20, s.audio.playedClips.Count(c => c.name == "click"));
+        Assert.Equal(20, s.audio.playedClips.Count(c => c.name == "clickSound"));
         Assert.Equal("600", s.cost.text);
         Assert.Equal(Color.black, s.cost.color);
         Assert.False(s.block.activeSelf);
@@ -123,7 +117,7 @@ public class InventoryTests
         Assert.Equal((1, 2), (s.Stars(s.prevStars), s.Stars(s.nextStars)));
         Assert.Equal("+1", TestKit.Get<UILabel>(s.slots[6], "enchantLabel").text);
         Assert.Equal(("10", "122"), (s.materials[5].text, s.stat.text));
-        Assert.Equal("enchant", s.Played);
+        Assert.Equal("enchantSound", s.Played);
         Assert.Equal(("12", "14", "(0/25)"), (s.Stat(s.prev), s.Stat(s.next), s.count.text));
 
         // Only the 10 owned can be assigned; a part short of the total keeps the level.
@@ -207,13 +201,13 @@ public class InventoryTests
         Assert.Equal(13, character.items.Count);
         Assert.Equal(ITEM_TYPE.EQUIP_BIKE_FRAME, s.slots[12].Get_ItemData().itemType);
         Assert.False(s.slots[13].gameObject.activeSelf);
-        Assert.Equal(("4", "repair"), (s.materials[3].text, s.Played));
+        Assert.Equal(("4", "itemRepairSound"), (s.materials[3].text, s.Played));
         Assert.Null(s.Queued(0));
 
         s.popup.Button_Close();
         Assert.False(s.popup.gameObject.activeSelf);
         Assert.False(s.dim.activeSelf);
-        Assert.Equal("click", s.Played);
+        Assert.Equal("clickSound", s.Played);
         TestKit.AssertNoErrors();
     }
 

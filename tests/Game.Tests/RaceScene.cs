@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -22,7 +21,7 @@ public class RaceScene
         GameStruct.Instance.wantedPlayerCount = riders;
 
         RaceScene scene = new RaceScene();
-        scene.sound = Make_SoundMgr();
+        scene.sound = TestKit.Sound();
         TestKit.Widget<AudioSource>("AudioBGM");
         TestKit.Widget<AudioSource>("AudioBGM2");
 
@@ -77,22 +76,6 @@ public class RaceScene
     public void GoalIn(PlayerNum playerNum)
     {
         course.SendMessage("OnTriggerEnter", Rider(playerNum).GetComponent<BoxCollider>());
-    }
-
-    public static SoundMgr Make_SoundMgr()
-    {
-        GameObject soundObj = TestKit.Obj("SoundMgr", false);
-        soundObj.AddComponent<AudioSource>();
-        SoundMgr sound = soundObj.AddComponent<SoundMgr>();
-        foreach (FieldInfo field in typeof(SoundMgr).GetFields())
-        {
-            if (field.FieldType == typeof(AudioClip))
-            {
-                field.SetValue(sound, new AudioClip(field.Name));
-            }
-        }
-        soundObj.SetActive(true);
-        return sound;
     }
 
     /// <summary>

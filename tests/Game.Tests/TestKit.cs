@@ -53,6 +53,25 @@ public static class TestKit
         return component;
     }
 
+    /// <summary>
+    /// The sound object every scene has: an AudioSource, and each clip named after its field.
+    /// </summary>
+    public static SoundMgr Sound()
+    {
+        GameObject soundObj = Obj("SoundMgr", false);
+        soundObj.AddComponent<AudioSource>();
+        SoundMgr sound = soundObj.AddComponent<SoundMgr>();
+        foreach (FieldInfo field in typeof(SoundMgr).GetFields())
+        {
+            if (field.FieldType == typeof(AudioClip))
+            {
+                field.SetValue(sound, new AudioClip(field.Name));
+            }
+        }
+        soundObj.SetActive(true);
+        return sound;
+    }
+
     public static T Widget<T>(string name, bool active = true) where T : Component
     {
         GameObject obj = new GameObject(name);
