@@ -30,6 +30,9 @@ public class CharacterDB
     // 0 until a world grand prix boss is cleared.
     public int lastClearBossKey;
     public long freeModeRecord = long.MaxValue;
+    public GymManager gymManager = new GymManager();
+    // One task slot per row of the task table.
+    public List<TaskData> taskDatas = TableManager.GetInstance().Get_CharTaskIDs().ConvertAll(taskID => new TaskData(taskID));
 
     public CharacterDB(int body)
     {

@@ -30,6 +30,10 @@ public class HomeScene : MonoBehaviour
     private HomeTaskButtonInfo currentTaskButton = new HomeTaskButtonInfo();
 
     [Header("튜토리얼")]
+    // 홈 튜토리얼 첫 단계 - 끝나기 전까지만 켠다
+    [SerializeField]
+    private GameObject homeTutoFirstStep;
+
     // 방 화살표 - HOME_ROOM 순서 (OFFICE_ROOM 부터)
     [SerializeField]
     private GameObject[] roomTutoArrows;
@@ -47,11 +51,18 @@ public class HomeScene : MonoBehaviour
     void Awake()
     {
         instance = this;
+        homeTutoFirstStep.SetActive(!ItemDB.Get_UserData().Check_TutoFinishedHome());
     }
 
     void Start()
     {
         homePortrait.Init_Portrait(ItemDB.Get_CharacterDB());
+    }
+
+    void OnDestroy()
+    {
+        // Progress is saved whenever the home scene is unloaded.
+        ItemDB.Progress_Save();
     }
 
     void Update()

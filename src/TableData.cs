@@ -29,6 +29,8 @@ public class CharTaskData
 {
     public int iTaskIdx;
     public int iTaskTpye;
+    // Cooldown in minutes.
+    public float fCoolTime;
 }
 
 public class StatisticsKey

@@ -104,6 +104,7 @@ public class TableManager
             CharTaskData data = new CharTaskData();
             data.iTaskIdx = Get_Int(row, "TaskID");
             data.iTaskTpye = Get_Int(row, "TaskType");
+            data.fCoolTime = Get_Float(row, "CoolTime");
             dicCharTask[data.iTaskIdx] = data;
         }
 
@@ -374,6 +375,11 @@ public class TableManager
     {
         CharTaskData data;
         return dicCharTask.TryGetValue(taskIdx, out data) ? data : null;
+    }
+
+    public List<int> Get_CharTaskIDs()
+    {
+        return new List<int>(dicCharTask.Keys);
     }
 
     /// <summary>

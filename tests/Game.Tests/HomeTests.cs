@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Tutorial;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using static TestKit;
 
@@ -25,7 +26,7 @@ public class HomeTests
             arrows[i] = Obj("Arrow" + i, false);
         }
         return Make<HomeScene>("HomeScene", "homeView", Obj("View").transform, "homePortrait", portrait, "profilePopup", popup,
-            "currentTaskButton", new HomeTaskButtonInfo { myBt = taskButton },
+            "currentTaskButton", new HomeTaskButtonInfo { myBt = taskButton }, "homeTutoFirstStep", Obj("Tuto01", false),
             "roomTutoArrows", new[] { Obj("R1", false), Obj("R2", false), Obj("R3", false) },
             "streetButtons", buttons, "streetButtonArrows", arrows);
     }
@@ -246,7 +247,59 @@ public class HomeTests
     {
         Reset();
         Assert.Equal(HOME_ROOM.OFFICE_ROOM, new TaskData(111).Get_Room());
-        Assert.Equal(HOME_ROOM.GYM_ROOM, new TaskData(124).Get_Room());
+        Assert.Equal(HOME_ROOM.GYM_ROOM, new TaskData(20800001).Get_Room());
         Assert.Equal(HOME_ROOM.HOME_ROOM, new TaskData(131).Get_Room());
+    }
+
+    [Fact]
+    public void TaskTaps_EndTutorial04_RefuseAnEmptyTask_TrainTheGym_AndAreSavedWhenHomeUnloads()
+    {
+        Reset();
+        CharacterDB steve = NewSave();
+        HomeScene home = MakeHome();
+        Assert.True(Get<GameObject>(home, "homeTutoFirstStep").activeSelf);
+        GameObject next4 = Obj("N4", false), label = Obj("StatUp", false);
+        HomeTaskButton Task(int id) => Make<HomeTaskButton>("Task", "taskID", id, "gymStatupLabel", label);
+        TaskData Data(int id) => steve.taskDatas.Find(task => task.Get_TaskIdx() == id);
+        Step<HomeSceneStreet04>("mrLeeSpeech", "tutorialVersion", 4, "taskRoom", HOME_ROOM.OFFICE_ROOM, "disableObj", Obj("D4"),
+            "nextTutorialElement", next4).Button_NextTutorial();
+        Task(111).Button_Task();
+        Task(112).Button_Task();
+        Engine.Step();
+        Assert.True(next4.activeSelf);
+        Assert.Equal(2, Data(111).Get_Count());
+        Assert.False(Data(111).Check_CoolTimeIsDone());
+
+        // Refused: a cooldown still running, no count left.
+        Data(131).Get_Count();
+        Data(131).Set_Count(0);
+        Task(111).Button_Task();
+        Task(131).Button_Task();
+        Assert.Equal(2, Get<int>(ItemDB.Get_UserData(), "taskCount"));
+        Assert.Equal(2, Data(111).Get_Count());
+        Assert.True(Data(131).Check_CoolTimeIsDone());
+
+        HomeTaskButton gym = Task(20800002);
+        for (int i = 0; i < 5; i++)
+        {
+            Data(20800002).Set_Count(3);
+            Data(20800002).Set_CoolTime(0);
+            gym.Button_Task();
+        }
+        Assert.Equal(1, steve.gymManager.Get_StatModifier(20800002));
+        Assert.True(label.activeSelf);
+        Assert.Same(gym, home.Get_CurrentTaskButton().myBt);
+
+        // Leaving home saves; a finished home tutorial does not start again.
+        SceneManager.LoadScene("Race");
+        Engine.Step();
+        ItemDB.userData = null;
+        steve = NewSave();
+        Assert.Equal(4, ItemDB.Get_UserData().Get_TutorialVersionKey());
+        Assert.Equal(2, Data(112).Get_Count());
+        Assert.Equal(1, steve.gymManager.Get_StatModifier(20800002));
+        ItemDB.Set_TutorialVersion(7);
+        Assert.False(Get<GameObject>(MakeHome(), "homeTutoFirstStep").activeSelf);
+        AssertNoErrors();
     }
 }
