@@ -130,6 +130,7 @@ public class InventoryLeftPopup : MonoBehaviour
         addEnchantItem = false;
         removeEnchantItem = false;
         state = LeftPopUp.Upgrade;
+        Init_UpgradeSetting();
         Progress_PanelChange(0);
         // The same text key titles both the panel and the main button.
         panelLabel.TextKey = 60002303;
@@ -137,6 +138,7 @@ public class InventoryLeftPopup : MonoBehaviour
         Refresh_UpgradeSetting();
         Refresh_Cost();
         Set_PanelMainButton(Button_Upgrade);
+        inventoryUI.Progress_DisableObjTrue();
         this.gameObject.SetActive(true);
     }
 
@@ -152,6 +154,7 @@ public class InventoryLeftPopup : MonoBehaviour
         mainbuttonLabel.TextKey = 60002304;
         Refresh_Cost();
         Set_PanelMainButton(Button_Disassemble);
+        inventoryUI.Progress_DisableObjTrue();
         this.gameObject.SetActive(true);
     }
 

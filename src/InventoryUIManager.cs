@@ -21,9 +21,29 @@ public class InventoryUIManager : MonoBehaviour
     [SerializeField] private UILabel statGageLabel;
     // Shown only while the left popup is open.
     [SerializeField] private GameObject[] disableObjs;
+    [SerializeField] private InventoryLeftPopup leftPopup;
+
+    private InventoryTap inventoryTap;
 
     private void Start()
     {
+        Set_InventoryTap(inventoryTap);
+    }
+
+    public void Button_WearTap()
+    {
+        Set_InventoryTap(InventoryTap.WEAR);
+    }
+
+    public void Button_BikeTap()
+    {
+        Set_InventoryTap(InventoryTap.BIKE);
+    }
+
+    private void Set_InventoryTap(InventoryTap tap)
+    {
+        inventoryTap = tap;
+        leftPopup.Set_InventoryTap(tap);
         Refresh_InventoryUI();
     }
 
@@ -65,11 +85,11 @@ public class InventoryUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Slots past the owned items are hidden.
+    /// Only the current tab's items are listed; slots past them are hidden.
     /// </summary>
     public void Refresh_InventoryUI()
     {
-        var items = ItemDB.Get_CharacterDB().items;
+        var items = ItemDB.Get_CharacterDB().items.FindAll(item => item.Check_TypeIsWear() == (inventoryTap == InventoryTap.WEAR));
         for (int i = 0; i < itemSlots.Length; i++)
         {
             itemSlots[i].Init_ItemData(i < items.Count ? items[i] : null);
@@ -84,6 +104,14 @@ public class InventoryUIManager : MonoBehaviour
         foreach (GameObject obj in disableObjs)
         {
             obj.SetActive(false);
+        }
+    }
+
+    public void Progress_DisableObjTrue()
+    {
+        foreach (GameObject obj in disableObjs)
+        {
+            obj.SetActive(true);
         }
     }
 }

@@ -6,6 +6,7 @@ using UnityEngine;
 public class ItemInfoUI : MonoBehaviour
 {
     [SerializeField] private UILabel enchantLabel;
+    [SerializeField] private InventoryLeftPopup leftPopup;
 
     private ItemData itemData;
 
@@ -13,6 +14,21 @@ public class ItemInfoUI : MonoBehaviour
     {
         itemData = item;
         Refresh_ItemInfo();
+    }
+
+    /// <summary>
+    /// A tap hands the item to the open popup, or opens the upgrade panel for it.
+    /// </summary>
+    public void Button_ItemSlot()
+    {
+        if (leftPopup.gameObject.activeSelf && (leftPopup.Check_PanelState(InventoryLeftPopup.LeftPopUp.Upgrade) || leftPopup.Check_PanelState(InventoryLeftPopup.LeftPopUp.Disassemble)))
+        {
+            leftPopup.Progress_ItemHandler(this);
+        }
+        else
+        {
+            leftPopup.Init_UpgradePanel(this);
+        }
     }
 
     public ItemData Get_ItemData()

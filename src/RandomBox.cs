@@ -104,10 +104,9 @@ public class RandomBox
         if (!boxDismantling)
         {
             // Before opening, this shows the full duration rather than a countdown.
-            DateTime fakeCoolTime = DateTime.Now.AddMinutes(boxOpeningTime);
-            TimeSpan tFakeLeftTimeSpan = fakeCoolTime - DateTime.Now;
+            TimeSpan tFakeLeftTimeSpan = TimeSpan.FromMinutes(boxOpeningTime);
 
-            var tMinutes = (float)tFakeLeftTimeSpan.TotalMinutes / 60f;
+            var tMinutes = (int)tFakeLeftTimeSpan.TotalHours;
             var tSeconds = (float)tFakeLeftTimeSpan.TotalMinutes % 60;
             var tMultiSeconds = tFakeLeftTimeSpan.Seconds % 3600f % 60f;
             return  tMinutes.ToString("00") + ":" + tSeconds.ToString("00") + ":" + tMultiSeconds.ToString("00");
@@ -129,10 +128,9 @@ public class RandomBox
     {
         if (!boxDismantling)
         {
-            DateTime fakeCoolTime = DateTime.Now.AddMinutes(boxOpeningTime);
-            TimeSpan tFakeLeftTimeSpan = fakeCoolTime - DateTime.Now;
+            TimeSpan tFakeLeftTimeSpan = TimeSpan.FromMinutes(boxOpeningTime);
 
-            float tMinutes = (float)tFakeLeftTimeSpan.TotalHours % 60;
+            float tMinutes = (int)tFakeLeftTimeSpan.TotalHours;
             float tSeconds = (float)tFakeLeftTimeSpan.TotalMinutes % 60;
             return tMinutes.ToString("00") + ":" + tSeconds.ToString("00") + ":" + "00";
 

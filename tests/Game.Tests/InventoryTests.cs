@@ -8,6 +8,7 @@ public class InventoryTests
     const int Gold = (int)TYPE_KEY.RESOURCE_GOLD;
     const int Glue = (int)ENCHANT_KEY.ENCHANTITEM_14_GLUE;
     const int Panel = (int)ENCHANT_KEY.ENCHANTITEM_09_PLASTIC_PANEL;
+    const int Spanner = (int)ENCHANT_KEY.ENCHANTITEM_07_SPANNER;
 
     /// <summary>
     /// The inventory screen as a scene holds it: the item slots, the left popup with its upgrade
@@ -36,7 +37,7 @@ public class InventoryTests
 
             slots = Many(30, i => Slot());
             materials = Many(6, i => L());
-            dim = TestKit.Obj("dim");
+            dim = TestKit.Obj("dim", false);
             ui = TestKit.Make<InventoryUIManager>("Inventory", "itemSlots", slots, "materialLabels", materials, "statGageLabel", stat = L(),
                 "wearMiddleToggles", Many(7, i => TestKit.Widget<UIToggle>("w")), "bikeMiddleToggles", Many(7, i => TestKit.Widget<UIToggle>("b")),
                 "disableObjs", new[] { dim });
@@ -52,6 +53,11 @@ public class InventoryTests
                 "enchantMaterial", mat = TestKit.Widget<UISprite>("mat"), "enchantMaterialCount", count = L(), "disassembleSlots", dSlots,
                 "disassembleRewards", rewards, "panelMainButton", button = TestKit.Widget<UIButton>("button"), "mainbuttonLabel", L(),
                 "costLabel", cost = L(), "buttonBlock", block = TestKit.Obj("block"));
+            foreach (Component c in slots.Concat<Component>(dSlots).Append(ui))
+            {
+                TestKit.Set(c, "leftPopup", popup);
+            }
+            popup.gameObject.SetActive(false);
             Engine.Step();
         }
 
@@ -87,10 +93,12 @@ public class InventoryTests
         ItemDB.Set_ObtainItem(Gold, 1000);
         ItemDB.Set_ObtainItem(Glue, 30);
         Scene s = new Scene();
-        ItemData helmet = s.slots[6].Get_ItemData();
+        ItemData helmet = s.slots[0].Get_ItemData();
         Assert.Equal("120", s.stat.text);
 
-        s.popup.Init_UpgradePanel(s.slots[6]);
+        // The wear tab lists the helmet first; its slot's tap opens the popup and the dimmed objects.
+        s.slots[0].Button_ItemSlot();
+        Assert.True(s.dim.activeSelf);
         Assert.Equal("Upgrade", s.panelLabel.text);
         Assert.Equal(("10", "12", "(0/20)", "0", "Icon_Glue"), (s.Stat(s.prev), s.Stat(s.next), s.count.text, s.cost.text, s.mat.spriteName));
         Assert.True(s.block.activeSelf);
@@ -115,7 +123,7 @@ public class InventoryTests
         Assert.Equal((10, 400), (character.Get_Resource(Glue), character.Get_Resource(Gold)));
         Assert.Equal((20, 1), (Value(E_STATISTICS_KEY.KEY_ENCHANT_SPEND), Value(E_STATISTICS_KEY.KEY_SKILL_ENCHANT)));
         Assert.Equal((1, 2), (s.Stars(s.prevStars), s.Stars(s.nextStars)));
-        Assert.Equal("+1", TestKit.Get<UILabel>(s.slots[6], "enchantLabel").text);
+        Assert.Equal("+1", TestKit.Get<UILabel>(s.slots[0], "enchantLabel").text);
         Assert.Equal(("10", "122"), (s.materials[5].text, s.stat.text));
         Assert.Equal("enchantSound", s.Played);
         Assert.Equal(("12", "14", "(0/25)"), (s.Stat(s.prev), s.Stat(s.next), s.count.text));
@@ -137,10 +145,10 @@ public class InventoryTests
         ItemDB.Set_ObtainItem(Glue, 100);
         ItemDB.Set_ObtainItem(Gold, 10);
         Scene s = new Scene();
-        ItemData helmet = s.slots[6].Get_ItemData();
+        ItemData helmet = s.slots[0].Get_ItemData();
         helmet.curEnchantVal = 4;
 
-        s.popup.Init_UpgradePanel(s.slots[6]);
+        s.popup.Init_UpgradePanel(s.slots[0]);
         s.popup.ButtonPress_AddEnchantItem();
         s.popup.ButtonRelease_AddEnchantItem();
         Assert.Equal(Color.red, s.cost.color);
@@ -179,18 +187,15 @@ public class InventoryTests
         ItemDB.Set_ObtainItem(42050202, 1);
         ItemDB.Set_ObtainItem(41020101, 1);
         Scene s = new Scene();
-        s.popup.Set_InventoryTap(InventoryUIManager.InventoryTap.BIKE);
-        Assert.Equal("ENCHANTITEM_07_SPANNERx0", s.Reward(0));
-        s.popup.Set_InventoryTap(InventoryUIManager.InventoryTap.WEAR);
         s.popup.Init_DisassemblePanel();
         Assert.Equal("Disassemble", s.panelLabel.text);
         Assert.True(s.block.activeSelf);
 
-        foreach (int i in new[] { 12, 13, 14, 12, 0 })
+        foreach (int i in new[] { 6, 7, 8, 6, 0 })
         {
             s.popup.Progress_ItemHandler(s.slots[i]);
         }
-        Assert.Equal(s.slots[14].Get_ItemData(), s.Queued(2));
+        Assert.Equal(s.slots[8].Get_ItemData(), s.Queued(2));
         Assert.False(TestKit.Get<ItemInfoUI>(s.dSlots[3], "slotItem").gameObject.activeSelf);
         Assert.Equal("60", s.cost.text);
         Assert.False(s.block.activeSelf);
@@ -199,8 +204,7 @@ public class InventoryTests
         s.button.CallClick();
         Assert.Equal((4, 2, 940), (character.Get_Resource(Panel), character.Get_Resource(Glue), character.Get_Resource(Gold)));
         Assert.Equal(13, character.items.Count);
-        Assert.Equal(ITEM_TYPE.EQUIP_BIKE_FRAME, s.slots[12].Get_ItemData().itemType);
-        Assert.False(s.slots[13].gameObject.activeSelf);
+        Assert.False(s.slots[6].gameObject.activeSelf);
         Assert.Equal(("4", "itemRepairSound"), (s.materials[3].text, s.Played));
         Assert.Null(s.Queued(0));
 
@@ -218,16 +222,50 @@ public class InventoryTests
         TestKit.NewSave();
         ItemDB.Set_ObtainItem(42020202, 11);
         Scene s = new Scene();
-        s.popup.Set_InventoryTap(InventoryUIManager.InventoryTap.WEAR);
         s.popup.Init_DisassemblePanel();
 
-        for (int i = 12; i < 23; i++)
+        for (int i = 6; i < 17; i++)
         {
             s.popup.Progress_ItemHandler(s.slots[i]);
         }
-        Assert.Equal(s.slots[21].Get_ItemData(), s.Queued(9));
+        Assert.Equal(s.slots[15].Get_ItemData(), s.Queued(9));
         Assert.Equal("200", s.cost.text);
         Assert.Equal("ENCHANTITEM_09_PLASTIC_PANELx20", s.Reward(0));
+        TestKit.AssertNoErrors();
+    }
+
+    [Fact]
+    public void BikeTab_SlotTapsQueueAndTakeBackItems_AndTheRewardsShownAreGranted()
+    {
+        TestKit.Reset();
+        CharacterDB character = TestKit.NewSave();
+        ItemDB.Set_ObtainItem(Gold, 1000);
+        ItemDB.Set_ObtainItem(Glue, 5);
+        ItemDB.Set_ObtainItem(41020101, 1);
+        ItemDB.Set_ObtainItem(41040101, 1);
+        Scene s = new Scene();
+        // Glue left assigned to the helmet when the popup turns to disassembly.
+        s.slots[0].Button_ItemSlot();
+        s.Hold(1f);
+        Assert.Equal("(5/20)", s.count.text);
+
+        s.ui.Button_BikeTap();
+        Assert.Equal((ITEM_TYPE.EQUIP_BIKE_GEAR, false), (s.slots[7].Get_ItemData().itemType, s.slots[8].gameObject.activeSelf));
+        s.popup.Init_DisassemblePanel();
+        foreach (int i in new[] { 6, 7 })
+        {
+            s.slots[i].Button_ItemSlot();
+        }
+        Assert.Equal(new[] { "ENCHANTITEM_07_SPANNERx3", "ENCHANTITEM_02_MD400x3", "ENCHANTITEM_06_COMPRESSORx0" }, Many(3, s.Reward));
+        s.dSlots[1].Button_RemoveItem();
+        Assert.Equal((s.slots[6].Get_ItemData(), null), (s.Queued(0), s.Queued(1)));
+        Assert.Equal("ENCHANTITEM_02_MD400x0", s.Reward(1));
+
+        s.button.CallClick();
+        Assert.Equal((3, 0, 5), (character.Get_Resource(Spanner), character.Get_Resource((int)ENCHANT_KEY.ENCHANTITEM_02_MD400), character.Get_Resource(Glue)));
+        s.popup.Button_Close();
+        s.slots[6].Button_ItemSlot();
+        Assert.Equal((ITEM_TYPE.EQUIP_BIKE_GEAR, "(0/20)", "Icon_Spanner"), (s.slots[6].Get_ItemData().itemType, s.count.text, s.mat.spriteName));
         TestKit.AssertNoErrors();
     }
 
@@ -241,11 +279,12 @@ public class InventoryTests
         UIToggle[] wear = TestKit.Get<UIToggle[]>(s.ui, "wearMiddleToggles");
         UIToggle[] bike = TestKit.Get<UIToggle[]>(s.ui, "bikeMiddleToggles");
 
-        // Starter slots, in key order: 5 is the saddle, 8 the pants.
-        foreach (int i in new[] { 8, 5 })
+        // Starter slots, in key order: 2 is the pants on the wear tab, 5 the saddle on the bike tab.
+        foreach (int i in new[] { 2, 5 })
         {
             s.slots[i].gameObject.tag = "UIItemSlot";
             check.SendMessage("OnTriggerEnter", s.slots[i].gameObject.AddComponent<BoxCollider>());
+            s.ui.Button_BikeTap();
         }
         Assert.Equal(new[] { false, false, true, false, false, false, false }, wear.Select(t => t.value));
         Assert.Equal(new[] { false, false, false, true, false, false, false }, bike.Select(t => t.value));
@@ -281,5 +320,9 @@ public class InventoryTests
             ItemDB.Set_Load();
         }
         Assert.Equal((2, 2, 0), (Value(E_STATISTICS_KEY.KEY_BOX_GOLD_OPEN), Value(E_STATISTICS_KEY.KEY_BOX_TOTAL_OPEN), Value(E_STATISTICS_KEY.KEY_BOX_SILVER_OPEN)));
+
+        // Before opening, the box shows its own duration.
+        RandomBox ten = new RandomBox(0, 10f), ninety = new RandomBox(0, 90f);
+        Assert.Equal(new[] { "00:10:00", "00:10:00", "01:30:00", "01:30:00" }, new[] { ten.Get_LeftTime(), ten.Get_LeftSecondTime(), ninety.Get_LeftTime(), ninety.Get_LeftSecondTime() });
     }
 }
