@@ -75,6 +75,7 @@ public class DownHillRider : MonoBehaviour
     /// </summary>
     void Init_Riders()
     {
+        ItemDB.Init_CharacterStatTablePerLevel();
         for (int i = 0; i < iRiderCount; i++)
         {
             PlayerNum playerNum = (PlayerNum)(i + 1);
@@ -227,7 +228,8 @@ public class DownHillRider : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads the race scene again after the fade; GameStruct keeps the set-up.
+    /// Loads the map (the active scene) and the scenes added on it at set-up again after the fade;
+    /// GameStruct keeps the set-up.
     /// </summary>
     public void PushRestartGame()
     {
@@ -239,12 +241,26 @@ public class DownHillRider : MonoBehaviour
     IEnumerator Progress_RestartGame()
     {
         yield return new WaitForSeconds(restartFadeTime);
-        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        string map = SceneManager.GetActiveScene().name;
+        List<string> addedScenes = new List<string>();
+        for (int i = 0; i < SceneManager.sceneCount; i++)
+        {
+            if (SceneManager.GetSceneAt(i).name != map)
+            {
+                addedScenes.Add(SceneManager.GetSceneAt(i).name);
+            }
+        }
+        SceneManager.LoadScene(map);
+        foreach (string sceneName in addedScenes)
+        {
+            SceneManager.LoadScene(sceneName, LoadSceneMode.Additive);
+        }
     }
 
     public IEnumerator GoHomeScene()
     {
         yield return null;
+        DestroyGameStruct();
         SceneManager.LoadScene(KeyEnum.GetKeyValue(KEY_SCENE_LIST.KEY_HOME_SCENE));
     }
 

@@ -39,8 +39,8 @@ public class NowLoadingScene : BaseScene
         nextSceneInfo = GameObject.FindObjectOfType<NextSceneInfo>();
 
         GameStruct.Instance.wantedPlayerCount = 1;
-        // Add throws if Player_Num1 is already in the dictionary, for example when this scene is
-        // entered a second time.
+        // Add throws if Player_Num1 is already in the dictionary; leaving a race (home or title)
+        // ends GameStruct, so each race set-up starts from a fresh one.
         GameStruct.Instance.startPlayerInfo.Add(PlayerNum.Player_Num1, 0);
 
         // If the next scene matches none of these, the mode keeps whatever value it had before.

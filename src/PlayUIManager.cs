@@ -242,6 +242,7 @@ public class PlayUIManager : MonoBehaviour
     //타이틀 씬으로 이동
     private IEnumerator GoTitleScene()
     {
+        GamePause(false);
         downHillRider.GhostSaveObjMgr.ClearGhostData();
         downHillRider.DestroyPlayerObject();
         downHillRider.DestroyGameStruct();
@@ -354,12 +355,13 @@ public class PlayUIManager : MonoBehaviour
     {
         if (player)
         {
-            // The world clear is reported only for a first-place finish by the player in the world
-            // grand prix.
+            // The world clear is reported, and the beaten boss kept, only for a first-place finish
+            // by the player in the world grand prix.
             if (raceRank == ResultRank.Rank_1ST && GameStruct.Instance.Check_GameMode(RIDING_GAME_MODE.WORLD_GRAND_PRIX))
             {
                 SocialReportInfo.Progress_WorldClearReport(downHillRider.CallGetResultTime(),
                                                            GameStruct.Instance.woldIndex);
+                ItemDB.Get_CharacterDB().lastClearBossKey = GlobalDataManager.GetInstance().iEnemyCharIdx;
             }
 
             if (GameStruct.Instance.Check_GameMode(RIDING_GAME_MODE.FREE_MODE))

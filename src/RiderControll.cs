@@ -26,6 +26,17 @@ public class RiderControll : MonoBehaviour
         vecStartPos = transform.localPosition;
     }
 
+    /// <summary>
+    /// A save point the rider passes becomes its respawn point.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == Defines.StrTag.RespawnObj_Tag)
+        {
+            runner.SetRespawnObj(other.gameObject);
+        }
+    }
+
     public bool Check_IsDamageState()
     {
         return bDamage;
@@ -48,7 +59,7 @@ public class RiderControll : MonoBehaviour
 
     /// <summary>
     /// Falls to the given side: a road wall knocks the bike (crash sound), an obstacle stuns the
-    /// rider (stun sound). The rider stays damaged for crashTime seconds.
+    /// rider (stun sound). The rider stays damaged, and stopped, for crashTime seconds.
     /// </summary>
     public void Progress_RiderCrash(RiderCrashSide side, bool roadWall)
     {

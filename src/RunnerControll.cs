@@ -143,7 +143,8 @@ public class RunnerControll : MonoBehaviour, IRespawn
         {
             return;
         }
-        if (bGameEnd == true)
+        // Past the goal, or crashed (RiderControll's damage time), the rider stands still.
+        if (bGameEnd == true || playerData.GetRider.Check_IsDamageState())
         {
             runnerRigidbody.velocity = Vector3.zero;
             return;

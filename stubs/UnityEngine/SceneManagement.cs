@@ -70,6 +70,10 @@ public static class SceneManager
 
     internal static bool IsLoaded(int handle) => handle != 0 && loaded.Exists(s => s.handle == handle);
 
+    public static int sceneCount => loaded.Count;
+
+    public static Scene GetSceneAt(int index) => loaded[index];
+
     public static Scene GetActiveScene() => active;
 
     public static bool SetActiveScene(Scene scene)

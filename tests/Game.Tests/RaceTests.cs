@@ -156,6 +156,7 @@ public class RaceTests
 
         Assert.True(PlayGamesPlatform.Instance.scores.ContainsKey("LEADERBOARD_ID_28"));
         Assert.Equal("Old Man", Row(race, 0, "nameLabels", 1).text);
+        Assert.Equal(29000001, ItemDB.Get_CharacterDB().lastClearBossKey);
         Assert.True(race.Rider(PlayerNum.Player_Num1).bGameEnd);
         TestKit.AssertNoErrors();
     }
@@ -231,7 +232,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Leaving_RestartNextStageHomeAndTitle_AndLeavingSaves()
+    public void Leaving_RestartReloadsTheMapAndTheModeScene_NextStageHomeAndTitle_AndLeavingSaves()
     {
         TestKit.Reset();
         TestKit.NewSave();
@@ -240,7 +241,8 @@ public class RaceTests
         SceneManager.RegisterSceneBuilder("Race", () => race = RaceScene.Build(GameStruct.Instance.mode, GameStruct.Instance.wantedPlayerCount));
         GameStruct.Instance.mode = RIDING_GAME_MODE.PVE_4PLAYER;
         GameStruct.Instance.wantedPlayerCount = 4;
-        SceneManager.LoadScene("Race");
+        SceneManager.LoadScene("Santorini");
+        SceneManager.LoadScene("Race", LoadSceneMode.Additive);
         Engine.Step();
         race.RunToGo();
         DownHillRider first = race.downHillRider;
@@ -250,6 +252,7 @@ public class RaceTests
         Engine.RunFor(1f);
         Assert.NotSame(first, DownHillRider.Instance);
         Assert.True(DownHillRider.Instance.Check_RacingState(RacingState.Racing_Ready));
+        Assert.Equal("Santorini", SceneManager.GetActiveScene().name);
 
         GameStruct.Instance.chapterIndex = 2;
         GameStruct.Instance.stageIndex = 3;
@@ -276,11 +279,51 @@ public class RaceTests
         SceneManager.LoadScene("Race");
         Engine.Step();
         GameStruct gameStruct = GameStruct.Instance;
+        Esc();
         race.playUI.BackTitleScene();
         Engine.Step();
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, Time.timeScale);
         Assert.True(gameStruct == null);
         Assert.Empty(TestKit.Get<List<CamBasePos>>(CameraMgr.Instance, "camBasePosList"));
+        TestKit.AssertNoErrors();
+    }
+
+    [Fact]
+    public void NewPlayer_TitleToTheTutorialRace_TheRiderRuns()
+    {
+        TestKit.Reset();
+        RaceScene race = null;
+        SceneManager.RegisterSceneBuilder("Tutorial", () => race = RaceScene.Build(RIDING_GAME_MODE.TUTORIAL, 1));
+        Program.Main();
+        race.RunToGo();
+        Engine.Run(10);
+        Assert.Equal("43", Text(race.Panel(0), "speedLabel"));
+        TestKit.AssertNoErrors();
+    }
+
+    [Fact]
+    public void HomeThenASecondRace_FromTheLoadingScreen()
+    {
+        TestKit.Reset();
+        TestKit.NewSave();
+        ItemDB.Set_TutorialVersion(11);
+        RaceScene race = null;
+        SceneManager.RegisterSceneBuilder("PVE4Play", () => race = RaceScene.Build(GameStruct.Instance.mode, GameStruct.Instance.wantedPlayerCount));
+        for (int run = 0; run < 2; run++)
+        {
+            NextSceneInfo info = TestKit.Make<NextSceneInfo>("NextSceneInfo");
+            info.SetNextScene(NextSceneInfo.NextScene.NextScene_PVE4Play);
+            Object.DontDestroyOnLoad(info);
+            race = null;
+            TestKit.Make<NowLoadingScene>("NowLoading", "loadingBar", TestKit.Widget<UISlider>("Bar"),
+                "loadingTextrue", TestKit.Widget<UITexture>("Tip"), "loadingTextuers", new[] { new Texture(), new Texture() });
+            TestKit.RunUntil(() => race != null);
+            race.RunToGo();
+            race.playUI.Button_GoHome();
+            Engine.Run(3);
+            Assert.Equal("Home", SceneManager.GetActiveScene().name);
+        }
         TestKit.AssertNoErrors();
     }
 

@@ -92,17 +92,17 @@ public class RiderTests
     }
 
     [Fact]
-    public void Stuck_RespawnsAfterASecond_TimerResetsOnMovement_ZeroPointGoesToPlayerOnesStart()
+    public void Stuck_RespawnsAtTheSavePointPassed_AfterASecond_TimerResetsOnMovement_ZeroPointGoesToPlayerOnesStart()
     {
         RaceScene race = Race();
         TestKit.Get<Transform[]>(race.downHillRider, "startPositions")[0].position = new Vector3(1, 0, 2);
         race.RunToGo();
         RunnerControll runner = race.Rider(PlayerNum.Player_Num2);
-        GameObject point = TestKit.Obj("RespawnSave");
+        GameObject point = Obstacle("RespawnSave", "RespawnObj").gameObject;
         point.AddComponent<GizmoObject>();
         point.transform.position = new Vector3(5, 0, 100);
         point.transform.rotation = Quaternion.Euler(0, 30, 0);
-        runner.SetRespawnObj(point);
+        runner.SendMessage("OnTriggerEnter", point.GetComponent<Collider>());
 
         Stop(runner, 0);
         Engine.RunFor(0.9f);
@@ -255,11 +255,16 @@ public class RiderTests
         Assert.Equal("Crash_RIGHT", runner.myAnimator.currentState);
         Assert.Same(race.sound.stunSound, clips.Last());
 
-        // Damaged: no second crash until it recovers.
+        // Damaged: stopped, and no second crash until it recovers; then it runs on.
         sensor.SendMessage("OnTriggerEnter", Obstacle("Wall", "RoadWall"));
         Assert.Same(race.sound.stunSound, clips.Last());
-        Engine.RunFor(1.6f);
+        Engine.Step();
+        Vector3 crashed = runner.transform.position;
+        Engine.RunFor(1.4f);
+        Assert.Equal(crashed, runner.transform.position);
+        Engine.RunFor(0.2f);
         Assert.False(rider.Check_IsDamageState());
+        Assert.Equal(16f, runner.runnerRigidbody.velocity.z, 3);
         sensor.SendMessage("OnTriggerEnter", Obstacle("Wall", "RoadWall"));
         Assert.Same(race.sound.bikeCrashSound, clips.Last());
         TestKit.AssertNoErrors();
@@ -335,15 +340,14 @@ public class RiderTests
         Assert.Equal("Win", body.currentState);
         Assert.Equal("Win", prop.GetComponent<Animator>().currentState);
 
-        // In the race: player 2 wears cloth 1; player 1 its equipped helmet and the basic underwear.
-        ItemData helmet = steve.items.Find(item => item.itemType == ITEM_TYPE.EQUIP_WEAR_HELMET);
-        helmet.setupPath = "FBXModels/AllModel/st_09_a_001_setup";
-        helmet.materialPath = "FBXModels/AllModel/Materials/st_09_a_001";
+        // In the race: player 2 wears cloth 1; player 1 its starter gear and bike, the basic underwear where none is equipped.
+        steve.items.Find(item => item.itemType == ITEM_TYPE.EQUIP_WEAR_JERSEY).bEquip = false;
         GameStruct.Instance.startPlayerInfo[PlayerNum.Player_Num2] = 1;
         ItemDB.Set_TutorialVersion(11);
         RaceScene race = RaceScene.Build(RIDING_GAME_MODE.PVE_4PLAYER, 4);
         race.RunToGo();
-        Assert.Equal(new[] { "GroundWheel", "RespawnPoint", "st_09_a_001_setup", "st_04_b_001_setup", "st_04_c_001_setup", "st_04_f_001_setup", "st_04_d_001_setup" },
+        Assert.Equal(new[] { "GroundWheel", "RespawnPoint", "st_02_a_002_setup", "st_04_b_001_setup", "st_02_c_002_setup", "st_02_f_002_setup", "st_02_d_002_setup",
+            "st_02_e_002_setup", "bk_01_a_001_setup", "bk_01_b_001_setup", "bk_01_c_001_setup", "bk_01_d_001_setup", "bk_01_e_001_setup", "bk_01_f_001_setup" },
             Children(race.Rider(PlayerNum.Player_Num1)));
         Assert.Equal(new[] { "GroundWheel", "RespawnPoint", "st_02_a_002_setup", "st_02_b_002_setup", "st_02_c_002_setup" },
             Children(race.Rider(PlayerNum.Player_Num2)));
