@@ -34,6 +34,7 @@ public class CharacterDB
     public CharacterDB(int body)
     {
         bodyID = body;
+        chapterDataContainer.Set_ChapterPlayable(0);
     }
 
     public int Get_Level()

@@ -279,7 +279,7 @@ public class TableManager
         {
             return key.ToString();
         }
-        int column = Array.IndexOf(textLanguages, language.ToString());
+        int column = Array.FindIndex(textLanguages, name => Enum.TryParse(name, out ELANGUAGE value) && value == language);
         if (column < 1 || texts[column].Length == 0)
         {
             column = Array.IndexOf(textLanguages, ELANGUAGE.ENText.ToString());

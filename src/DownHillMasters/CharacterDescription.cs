@@ -26,6 +26,8 @@ namespace DownHillMasters
             nameLabel.TextKey = namKey;
             // jobLabel 직업 변경
             jobLabel.TextKey = job;
+            ageLabel.text = age;
+            descriptionLabel.text = description;
 
             // 캐릭터 설명 다시 애니메이션 동작
             tweenPosition.ResetToBeginning();

@@ -156,6 +156,7 @@ namespace EncryptDecrypt
 				{
 					var _data = new byte[fsInput.Length];
 					fsInput.Read(_data, 0, _data.Length);
+					fsInput.Position = 0;
 					cs.Write(_data, 0, _data.Length);
 
 					fsInput.Flush();

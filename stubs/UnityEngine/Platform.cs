@@ -31,6 +31,8 @@ public static class Application
     {
         quitCalled = true;
         Debug.Log("[app] Quit");
+        // The run ends: every object is destroyed at the end of this frame, and its OnDestroy runs.
+        Engine.objects.ForEach(Object.Destroy);
     }
 }
 

@@ -23,13 +23,14 @@ public class CharacterSelectTests
             infos[i].gameObject.AddComponent<UIButton>();
             infos[i].gameObject.AddComponent<BoxCollider>();
             animators[i] = new AnimatoresHave { selectAnimators = new[] { Widget<Animator>("Anim") } };
-            descriptions[i] = new CharacterDescriptionString { jobKey = 60002101 + i };
+            descriptions[i] = new CharacterDescriptionString { jobKey = 60002101 + i, sAge = (20 + i).ToString() };
         }
         UIButton gameStart = Widget<UIButton>("GameStart");
         gameStart.gameObject.AddComponent<BoxCollider>();
         CharacterSelect select = Make<CharacterSelect>("CharacterSelect", "selectAnimatorList", animators, "chracterDescriptionString", descriptions,
             "inputBlock", Obj("InputBlock", false), "characterInfos", infos, "gameStart", gameStart, "exitPopup", Obj("Exit", false),
-            "characterInfo", Make<CharacterDescription>("Description", "nameLabel", Widget<LocalizeLabel>("Name"), "jobLabel", Widget<LocalizeLabel>("Job"), "tweenPosition", Widget<TweenPosition>("Slide")),
+            "characterInfo", Make<CharacterDescription>("Description", "nameLabel", Widget<LocalizeLabel>("Name"), "jobLabel", Widget<LocalizeLabel>("Job"),
+                "ageLabel", Widget<LocalizeLabel>("Age"), "descriptionLabel", Widget<LocalizeLabel>("Text"), "tweenPosition", Widget<TweenPosition>("Slide")),
             "tutorialPopup", Obj("TutorialPopup", false), "tutorialGameStartArrow", Obj("StartArrow", false), "tutorialCharacterArrows", new[] { Obj("Arrow") });
         foreach (CharacterInfo info in infos)
         {
@@ -81,13 +82,17 @@ public class CharacterSelectTests
         Press(KeyCode.Escape);
         Assert.False(Get<GameObject>(select, "exitPopup").activeSelf);
 
+        CharacterDescription description = Get<CharacterDescription>(select, "characterInfo");
+        ItemDB.Get_UserData().Set_Language(ELANGUAGE.KOREAN);
         infos[1].GetComponent<UIButton>().CallClick();
+        Assert.Equal("마리에", Get<LocalizeLabel>(description, "nameLabel").text);
+        ItemDB.Get_UserData().Set_Language(ELANGUAGE.ENText);
         infos[2].GetComponent<UIButton>().CallClick();
         Assert.Equal(new[] { "Select", "return" }, Anim(select, 1).playedStates);
         Assert.Equal("Select", Anim(select, 2).currentState);
-        CharacterDescription description = Get<CharacterDescription>(select, "characterInfo");
         Assert.Equal("Devito", Get<LocalizeLabel>(description, "nameLabel").text);
         Assert.Equal("Designer", Get<LocalizeLabel>(description, "jobLabel").text);
+        Assert.Equal("22", Get<LocalizeLabel>(description, "ageLabel").text);
         Assert.Equal(UIButtonColor.State.Normal, gameStart.state);
         Assert.True(gameStart.GetComponent<BoxCollider>().enabled);
 

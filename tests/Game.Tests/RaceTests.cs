@@ -129,6 +129,7 @@ public class RaceTests
         ChapterData chapter = ItemDB.Get_CharacterDB().chapterDataContainer.chapters[0];
         Assert.Equal(playerTime, chapter.Get_BestTime());
         Assert.Equal(2, chapter.stageDataList[0].unlockData.Get_ClearRank());
+        Assert.True(chapter.Check_ChapterUnlock() && chapter.stageDataList[0].unlockData.Check_Unlock());
         Assert.True(Part(race.Panel(0), "popupResult").activeSelf);
 
         race.GoalIn(PlayerNum.Player_Num3);

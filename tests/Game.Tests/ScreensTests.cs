@@ -99,6 +99,15 @@ public class ScreensTests
         Engine.Step();
         Assert.False(title.exitObj.activeSelf);
 
+        File.Delete(ItemDB.Get_SavePath());
+        title.Button_GameExit();
+        Engine.Step();
+        Assert.True(title == null && File.Exists(ItemDB.Get_SavePath()));
+
+        // The next run reads that save.
+        ItemDB.userData = null;
+        title = Make_Title();
+        Engine.Step();
         title.Button_LoadNextScene();
         Engine.Step();
         Assert.Equal("CharacterSelect", SceneManager.GetActiveScene().name);

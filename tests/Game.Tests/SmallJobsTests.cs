@@ -27,11 +27,9 @@ public class SmallJobsTests
         Assert.Equal(data, File.ReadAllBytes(P("dec3")));
         Assert.Equal(data, File.ReadAllBytes(P("dec4")));
 
-        // The stream overload writes the cipher text after the input it has read.
+        // The stream overload writes the cipher text over the input it has read.
         FileEncryptDecryptManager.AES_Encrypt(new FileStream(P("src"), FileMode.Open, FileAccess.ReadWrite), password);
-        byte[] written = File.ReadAllBytes(P("src"));
-        File.WriteAllBytes(P("tail"), written[data.Length..]);
-        FileEncryptDecryptManager.AES_Decrypt(P("tail"), P("decs"), password, true);
+        FileEncryptDecryptManager.AES_Decrypt(P("src"), P("decs"), password, true);
         Assert.Equal(data, File.ReadAllBytes(P("decs")));
         Directory.Delete(dir, true);
     }
