@@ -61,5 +61,6 @@ public class HomeSceneStreet09 : MonoBehaviour
 		}
 
 		this.eventSystem.SetActive(true);
+		ItemDB.Set_TutorialVersion(11);
 	}
 }

@@ -113,12 +113,16 @@ public class InventoryLeftPopup : MonoBehaviour
     }
 
     /// <summary>
-    /// Switching tab drops the queued items and swaps the reward material set, because wear and
-    /// bike items break into different materials.
+    /// Switching tab closes an open upgrade panel, drops the queued items and swaps the reward
+    /// material set, because wear and bike items break into different materials.
     /// </summary>
     public void Set_InventoryTap(InventoryUIManager.InventoryTap tap)
     {
         inventoryTap = tap;
+        if (gameObject.activeSelf && state == LeftPopUp.Upgrade)
+        {
+            Button_Close();
+        }
         disassembleItems.Clear();
         Refresh_DisassembleSetting();
         Progress_DisassembleRewardSetting();

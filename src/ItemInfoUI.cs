@@ -21,7 +21,7 @@ public class ItemInfoUI : MonoBehaviour
     /// </summary>
     public void Button_ItemSlot()
     {
-        if (leftPopup.gameObject.activeSelf && (leftPopup.Check_PanelState(InventoryLeftPopup.LeftPopUp.Upgrade) || leftPopup.Check_PanelState(InventoryLeftPopup.LeftPopUp.Disassemble)))
+        if (leftPopup.gameObject.activeSelf)
         {
             leftPopup.Progress_ItemHandler(this);
         }

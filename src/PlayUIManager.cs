@@ -73,6 +73,7 @@ public class PlayUIManager : MonoBehaviour
     {
         // Progress is saved whenever this screen is destroyed, including on scene changes.
         ItemDB.Progress_Save();
+        InputManager.Instance().Init_ESCAction(null);
     }
     void Update()
     {

@@ -143,10 +143,16 @@ public class RunnerControll : MonoBehaviour, IRespawn
         {
             return;
         }
-        // Past the goal, or crashed (RiderControll's damage time), the rider stands still.
-        if (bGameEnd == true || playerData.GetRider.Check_IsDamageState())
+        if (bGameEnd == true)
         {
             runnerRigidbody.velocity = Vector3.zero;
+            return;
+        }
+        // Crashed (RiderControll's damage time): the rider stands still and shows speed 0.
+        if (playerData.GetRider.Check_IsDamageState())
+        {
+            runnerRigidbody.velocity = Vector3.zero;
+            playUIManager.SetSpeedLabel(playerNum, 0);
             return;
         }
 
@@ -259,7 +265,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
             return;
         }
 
-        if (bGameEnd == true)
+        if (bGameEnd == true || playerData.GetRider.Check_IsDamageState())
         {
             runnerRigidbody.velocity = Vector3.zero;
             return;

@@ -45,6 +45,7 @@ public class WorldGrandPrixVSScene : BaseScene
         GameStruct.Instance.mode = RIDING_GAME_MODE.WORLD_GRAND_PRIX;
 
         int enemyIdx = GlobalDataManager.GetInstance().iEnemyCharIdx;
+        GameStruct.Instance.woldIndex = enemyIdx;
 
         // Enemy index 29000001 uses its own model and animator; every other boss key goes through
         // the generic AI model.

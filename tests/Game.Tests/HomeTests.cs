@@ -134,7 +134,8 @@ public class HomeTests
         }
         Assert.True(next1.activeSelf && next2.activeSelf && next8.activeSelf && skillArrow.activeSelf);
         Assert.True(boxArrows[0].activeSelf && boxArrows[1].activeSelf && events.activeSelf);
-        Assert.Equal(3, ItemDB.Get_UserData().Get_TutorialVersionKey());
+        Assert.Equal(11, ItemDB.Get_UserData().Get_TutorialVersionKey());
+        Assert.NotEqual(System.DateTime.MinValue, ItemDB.Get_UserData().nextCharacterTime);
         AssertNoErrors();
     }
 

@@ -244,12 +244,13 @@ public class InventoryTests
         ItemDB.Set_ObtainItem(41020101, 1);
         ItemDB.Set_ObtainItem(41040101, 1);
         Scene s = new Scene();
-        // Glue left assigned to the helmet when the popup turns to disassembly.
+        // Glue assigned to the helmet; the bike tab closes the upgrade panel.
         s.slots[0].Button_ItemSlot();
         s.Hold(1f);
         Assert.Equal("(5/20)", s.count.text);
 
         s.ui.Button_BikeTap();
+        Assert.False(s.popup.gameObject.activeSelf);
         Assert.Equal((ITEM_TYPE.EQUIP_BIKE_GEAR, false), (s.slots[7].Get_ItemData().itemType, s.slots[8].gameObject.activeSelf));
         s.popup.Init_DisassemblePanel();
         foreach (int i in new[] { 6, 7 })

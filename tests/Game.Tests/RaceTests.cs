@@ -144,18 +144,14 @@ public class RaceTests
     }
 
     [Fact]
-    public void GoalIn_WorldGrandPrixFirstPlace_ReportsTheWorldClear_BossRowHasItsName()
+    public void GoalIn_WorldGrandPrixFirstPlace_KeepsTheBoss_BossRowHasItsName()
     {
         RaceScene race = Race(RIDING_GAME_MODE.WORLD_GRAND_PRIX, 4);
-        PlayGamesPlatform.Activate();
-        Social.localUser.Authenticate(null);
         GlobalDataManager.GetInstance().iEnemyCharIdx = 29000001;
-        GameStruct.Instance.woldIndex = 29000001;
         race.RunToGo();
         race.GoalIn(PlayerNum.Player_Num1);
         race.GoalIn(PlayerNum.Player_Num2);
 
-        Assert.True(PlayGamesPlatform.Instance.scores.ContainsKey("LEADERBOARD_ID_28"));
         Assert.Equal("Old Man", Row(race, 0, "nameLabels", 1).text);
         Assert.Equal(29000001, ItemDB.Get_CharacterDB().lastClearBossKey);
         Assert.True(race.Rider(PlayerNum.Player_Num1).bGameEnd);
@@ -321,9 +317,13 @@ public class RaceTests
                 "loadingTextrue", TestKit.Widget<UITexture>("Tip"), "loadingTextuers", new[] { new Texture(), new Texture() });
             TestKit.RunUntil(() => race != null);
             race.RunToGo();
+            Esc();
             race.playUI.Button_GoHome();
             Engine.Run(3);
             Assert.Equal("Home", SceneManager.GetActiveScene().name);
+            Esc();
+            Esc();
+            Assert.Equal(1f, Time.timeScale);
         }
         TestKit.AssertNoErrors();
     }

@@ -255,13 +255,15 @@ public class RiderTests
         Assert.Equal("Crash_RIGHT", runner.myAnimator.currentState);
         Assert.Same(race.sound.stunSound, clips.Last());
 
-        // Damaged: stopped, and no second crash until it recovers; then it runs on.
+        // Damaged: stopped at speed 0, not turning, and no second crash until it recovers; then it runs on.
         sensor.SendMessage("OnTriggerEnter", Obstacle("Wall", "RoadWall"));
         Assert.Same(race.sound.stunSound, clips.Last());
         Engine.Step();
         Vector3 crashed = runner.transform.position;
+        runner.RunnerTurn(1f);
         Engine.RunFor(1.4f);
-        Assert.Equal(crashed, runner.transform.position);
+        Assert.Equal((crashed, 0f, "0"), (runner.transform.position, runner.transform.eulerAngles.y, SpeedLabel(race, 0)));
+        runner.RunnerTurn(0f);
         Engine.RunFor(0.2f);
         Assert.False(rider.Check_IsDamageState());
         Assert.Equal(16f, runner.runnerRigidbody.velocity.z, 3);

@@ -282,10 +282,19 @@ public class ScreensTests
         Assert.Equal("Devito", TestKit.Get<UILabel>(versus, "playerLabel").text);
         Assert.True(GameStruct.Instance.Check_GameMode(RIDING_GAME_MODE.WORLD_GRAND_PRIX));
 
+        RaceScene race = null;
+        SceneManager.RegisterSceneBuilder("World_0", () => race = RaceScene.Build(GameStruct.Instance.mode, GameStruct.Instance.wantedPlayerCount));
         Engine.RunFor(2.9f);
         Assert.False(SceneManager.GetSceneByName("Santorini").IsValid());
         TestKit.RunUntil(() => SceneManager.GetSceneByName("World_0").IsValid());
         Assert.Equal("Santorini", SceneManager.GetActiveScene().name);
+
+        // The win is reported to the beaten boss's board.
+        PlayGamesPlatform.Activate();
+        Social.localUser.Authenticate(null);
+        race.RunToGo();
+        race.GoalIn(PlayerNum.Player_Num1);
+        Assert.True(PlayGamesPlatform.Instance.scores.ContainsKey("LEADERBOARD_ID_28"));
         TestKit.AssertNoErrors();
     }
 }
