@@ -51,6 +51,7 @@ public class NowLoadingScene : BaseScene
         else if (nextSceneInfo.Check_NextScene(NextSceneInfo.NextScene.NextScene_WorldGrandPrix))
         {
             GameStruct.Instance.mode = RIDING_GAME_MODE.WORLD_GRAND_PRIX;
+            GameStruct.Instance.woldIndex = GlobalDataManager.GetInstance().iEnemyCharIdx;
         }
         else if (nextSceneInfo.Check_NextScene(NextSceneInfo.NextScene.NextScene_FreeMode))
         {

@@ -258,6 +258,15 @@ public class ScreensTests
 
         TestKit.RunUntil(() => SceneManager.GetSceneByName("PVE4Play").IsValid());
         Assert.Equal("Santorini", SceneManager.GetActiveScene().name);
+
+        Object.Destroy(GameStruct.Instance.gameObject);
+        Engine.Step();
+        Carry_NextSceneInfo(NextSceneInfo.NextScene.NextScene_WorldGrandPrix);
+        GlobalDataManager.GetInstance().iEnemyCharIdx = 29000001;
+        TestKit.Make<NowLoadingScene>("NowLoading", "loadingBar", TestKit.Widget<UISlider>("Bar"), "loadingTextrue", tip, "loadingTextuers", tips);
+        Engine.Step();
+        Assert.Equal(RIDING_GAME_MODE.WORLD_GRAND_PRIX, GameStruct.Instance.mode);
+        Assert.Equal(29000001, GameStruct.Instance.woldIndex);
         TestKit.AssertNoErrors();
     }
 
