@@ -29,9 +29,7 @@ public class NowLoadingScene : BaseScene
     // Use this for initialization
     void Start()
     {
-        // The upper bound of Range(int, int) is exclusive, so only the first two tip textures are
-        // ever shown, and the array needs at least two.
-        var random = UnityEngine.Random.Range(0, 2);
+        var random = UnityEngine.Random.Range(0, loadingTextuers.Length);
         loadingTextrue.mainTexture = loadingTextuers[random];
 
         // This assumes a NextSceneInfo object was carried over from the previous scene; without

@@ -113,10 +113,9 @@ public class RandomBox
 
         }
 
-        // Hours drops whole days, so a span over 24 hours shows wrongly wrapped.
         TimeSpan leftSpan = openEndTime - DateTime.Now;
 
-        var Hours = leftSpan.Hours % 3600f;
+        var Hours = (int)leftSpan.TotalHours % 3600f;
         var Seconds = leftSpan.Minutes % 3600f % 60f;
         var MultiSeconds = leftSpan.Seconds % 3600f % 60f;
 
@@ -139,7 +138,7 @@ public class RandomBox
         {
             TimeSpan leftSpan = openEndTime - DateTime.Now;
 
-            float Hours = leftSpan.Hours % 3600f;
+            float Hours = (int)leftSpan.TotalHours % 3600f;
             float Seconds = leftSpan.Minutes % 3600f % 60f;
             float MultiSeconds = leftSpan.Seconds % 3600f % 60f;
 

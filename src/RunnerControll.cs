@@ -316,10 +316,10 @@ public class RunnerControll : MonoBehaviour, IRespawn
 
     public void Progress_Respawn()
     {
-        // A respawn marker at local zero sends the rider to Player 1's start position instead.
+        // A respawn marker at local zero sends the rider to its own start position.
         if(respawnObj.transform.localPosition == Vector3.zero)
         {
-            gameObject.transform.localPosition = DownHillRider.Instance.GetPlayerData(PlayerNum.Player_Num1).GetRider.Get_StartPos();
+            gameObject.transform.localPosition = DownHillRider.Instance.GetPlayerData(playerNum).GetRider.Get_StartPos();
                 runnerRigidbody.velocity = Vector3.zero;
             return;
         }

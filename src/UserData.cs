@@ -95,14 +95,12 @@ public class UserData
 
     public void Progress_OpenAllCharacter()
     {
-        // Only the Devito key is checked, so Add throws if Steve or Marie is already present
-        // without him.
         if (!openCharacter.ContainsKey(ItemDB.dBPackDevito.bodyID))
-        {
             openCharacter.Add(ItemDB.dBPackDevito.bodyID, ItemDB.dBPackDevito);
+        if (!openCharacter.ContainsKey(ItemDB.dBPackSteve.bodyID))
             openCharacter.Add(ItemDB.dBPackSteve.bodyID, ItemDB.dBPackSteve);
+        if (!openCharacter.ContainsKey(ItemDB.dBPackMarie.bodyID))
             openCharacter.Add(ItemDB.dBPackMarie.bodyID, ItemDB.dBPackMarie);
-        }
     }
 
     public string Get_LeftNextCharacterSelectTime()

@@ -29,9 +29,7 @@ public class WorldGrandPrixVSScene : BaseScene
     // Start is called before the first frame update
     void Start()
     {
-        // Find returns null when no object named NextSceneInfo exists, so this line throws rather
-        // than reaching the null check below in that case.
-        nextSceneInfo = GameObject.Find("NextSceneInfo").GetComponent<NextSceneInfo>();
+        nextSceneInfo = GameObject.FindObjectOfType<NextSceneInfo>();
 
         if( nextSceneInfo == null)
         {

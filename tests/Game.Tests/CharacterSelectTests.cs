@@ -106,6 +106,8 @@ public class CharacterSelectTests
         Assert.True(HomeTests.Played("charSelectSound") > 0);
         Assert.True(Get<GameObject>(select, "inputBlock").activeSelf);
         Assert.NotEqual("Home", SceneManager.GetActiveScene().name);
+        user.Progress_OpenAllCharacter();
+        Assert.Equal(3, user.Get_HaveCharacterCount());
 
         RunUntil(() => SceneManager.GetActiveScene().name == "Home");
         AssertNoErrors();

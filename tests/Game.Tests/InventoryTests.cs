@@ -325,5 +325,8 @@ public class InventoryTests
         // Before opening, the box shows its own duration.
         RandomBox ten = new RandomBox(0, 10f), ninety = new RandomBox(0, 90f);
         Assert.Equal(new[] { "00:10:00", "00:10:00", "01:30:00", "01:30:00" }, new[] { ten.Get_LeftTime(), ten.Get_LeftSecondTime(), ninety.Get_LeftTime(), ninety.Get_LeftSecondTime() });
+        RandomBox twoDays = new RandomBox(0, 2880f);
+        twoDays.Progress_StartRandomBoxOpen();
+        Assert.Equal(("47:", "47:"), (twoDays.Get_LeftTime()[..3], twoDays.Get_LeftSecondTime()[..3]));
     }
 }

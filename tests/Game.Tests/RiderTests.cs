@@ -92,10 +92,10 @@ public class RiderTests
     }
 
     [Fact]
-    public void Stuck_RespawnsAtTheSavePointPassed_AfterASecond_TimerResetsOnMovement_ZeroPointGoesToPlayerOnesStart()
+    public void Stuck_RespawnsAtTheSavePointPassed_AfterASecond_TimerResetsOnMovement_ZeroPointGoesToItsOwnStart()
     {
         RaceScene race = Race();
-        TestKit.Get<Transform[]>(race.downHillRider, "startPositions")[0].position = new Vector3(1, 0, 2);
+        TestKit.Get<Transform[]>(race.downHillRider, "startPositions")[1].position = new Vector3(1, 0, 2);
         race.RunToGo();
         RunnerControll runner = race.Rider(PlayerNum.Player_Num2);
         GameObject point = Obstacle("RespawnSave", "RespawnObj").gameObject;
@@ -119,7 +119,7 @@ public class RiderTests
         Assert.Equal(runner.transform.position, cam.transform.position);
         Assert.Equal(30f, cam.transform.eulerAngles.y, 2);
 
-        // A respawn point at zero sends the rider to player 1's start, not to where player 1 is now.
+        // A respawn point at zero sends the rider to its own start.
         runner.SetRespawnObj(TestKit.Obj("ZeroPoint"));
         Engine.RunFor(1.1f);
         Assert.Equal(new Vector3(1, 0, 2), runner.transform.position);

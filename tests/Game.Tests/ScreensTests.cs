@@ -244,7 +244,7 @@ public class ScreensTests
     {
         TestKit.Reset();
         Carry_NextSceneInfo(NextSceneInfo.NextScene.NextScene_PVE4Play);
-        Texture[] tips = { new Texture(), new Texture() };
+        Texture[] tips = { new Texture(), new Texture(), new Texture() };
         UITexture tip = TestKit.Widget<UITexture>("Tip");
         NowLoadingScene loading = TestKit.Make<NowLoadingScene>("NowLoading", "loadingBar", TestKit.Widget<UISlider>("Bar"),
             "loadingTextrue", tip, "loadingTextuers", tips);
@@ -259,12 +259,16 @@ public class ScreensTests
         TestKit.RunUntil(() => SceneManager.GetSceneByName("PVE4Play").IsValid());
         Assert.Equal("Santorini", SceneManager.GetActiveScene().name);
 
-        Object.Destroy(GameStruct.Instance.gameObject);
-        Engine.Step();
-        Carry_NextSceneInfo(NextSceneInfo.NextScene.NextScene_WorldGrandPrix);
         GlobalDataManager.GetInstance().iEnemyCharIdx = 29000001;
-        TestKit.Make<NowLoadingScene>("NowLoading", "loadingBar", TestKit.Widget<UISlider>("Bar"), "loadingTextrue", tip, "loadingTextuers", tips);
-        Engine.Step();
+        for (int i = 0; i < 40 && tip.mainTexture != tips[2] || i == 0; i++)
+        {
+            Object.Destroy(GameStruct.Instance.gameObject);
+            Engine.Step();
+            Carry_NextSceneInfo(NextSceneInfo.NextScene.NextScene_WorldGrandPrix);
+            TestKit.Make<NowLoadingScene>("NowLoading", "loadingBar", TestKit.Widget<UISlider>("Bar"), "loadingTextrue", tip, "loadingTextuers", tips);
+            Engine.Step();
+        }
+        Assert.Same(tips[2], tip.mainTexture);
         Assert.Equal(RIDING_GAME_MODE.WORLD_GRAND_PRIX, GameStruct.Instance.mode);
         Assert.Equal(29000001, GameStruct.Instance.woldIndex);
         TestKit.AssertNoErrors();
@@ -275,6 +279,10 @@ public class ScreensTests
     {
         TestKit.Reset();
         TestKit.NewSave(KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO);
+        TestKit.Make<WorldGrandPrixVSScene>("Versus");
+        Engine.Step();
+        TestKit.AssertNoErrors();
+        Assert.Null(Object.FindObjectOfType<GameStruct>());
         Carry_NextSceneInfo(NextSceneInfo.NextScene.NextScene_WorldGrandPrix);
         GlobalDataManager.GetInstance().iEnemyCharIdx = 29000001;
         LoadingAssembly ai = TestKit.Widget<LoadingAssembly>("AI");
