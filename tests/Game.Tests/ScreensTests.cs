@@ -260,14 +260,15 @@ public class ScreensTests
         Assert.Equal("Santorini", SceneManager.GetActiveScene().name);
 
         GlobalDataManager.GetInstance().iEnemyCharIdx = 29000001;
-        for (int i = 0; i < 40 && tip.mainTexture != tips[2] || i == 0; i++)
+        int loads = 0;
+        do
         {
             Object.Destroy(GameStruct.Instance.gameObject);
             Engine.Step();
             Carry_NextSceneInfo(NextSceneInfo.NextScene.NextScene_WorldGrandPrix);
             TestKit.Make<NowLoadingScene>("NowLoading", "loadingBar", TestKit.Widget<UISlider>("Bar"), "loadingTextrue", tip, "loadingTextuers", tips);
             Engine.Step();
-        }
+        } while (tip.mainTexture != tips[2] && ++loads < 40);
         Assert.Same(tips[2], tip.mainTexture);
         Assert.Equal(RIDING_GAME_MODE.WORLD_GRAND_PRIX, GameStruct.Instance.mode);
         Assert.Equal(29000001, GameStruct.Instance.woldIndex);
