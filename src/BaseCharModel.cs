@@ -49,9 +49,10 @@ public class BaseCharModel : MonoBehaviour
         instance.transform.localPosition = Vector3.zero;
         instance.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
-        // Adds whatever GetComponent returns, which is null for a prop without an Animator, and
-        // Progress_PlayAnimation would then fail on that entry.
-        probAnimatorList.Add(instance.GetComponent<Animator>());
+        // Only a prop with an Animator is driven by Progress_PlayAnimation.
+        Animator propAnimator = instance.GetComponent<Animator>();
+        if (propAnimator != null)
+            probAnimatorList.Add(propAnimator);
 
         return instance;
     }

@@ -58,7 +58,7 @@ public class ModeSelectScene : BaseScene
 
     public void FadeOutPreviousScene()
     {
-        FadeOut( fadeInDuration, "LoadPreviousScene" );
+        FadeOut( fadeOutDuration, "LoadPreviousScene" );
     }
 
     void LoadPreviousScene()

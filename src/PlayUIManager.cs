@@ -177,7 +177,7 @@ public class PlayUIManager : MonoBehaviour
     {
         for (int iPanels = 0; iPanels < panels.Count; ++iPanels)
         {
-            panels[iPanels].gameObject.SetActive(false);
+            panels[iPanels].gameObject.SetActive(active);
         }
     }
 

@@ -148,12 +148,13 @@ public class RandomBoxContainer
     }
 
     /// <summary>
-    /// Always clears openBox, even when a different box is removed. It also records an open in
-    /// statistics, keyed through the box ID's extension method.
+    /// Clears openBox only when that box is removed. It also records an open in statistics, keyed
+    /// through the box ID's extension method.
     /// </summary>
     public void Progress_RemoveBox(RandomBox box)
     {
-        openBox = null;
+        if (openBox == box)
+            openBox = null;
         randomBoxes.Remove(box);
 
         ItemDB.Get_CharacterDB().Add_StatisticsValue(((TYPE_KEY)box.Get_BoxID()).Get_BoxOpen(), 1);

@@ -206,9 +206,9 @@ public class RunnerControll : MonoBehaviour, IRespawn
 
         if (bJump == true)
         {
-            // While jumping, a downward impulse is applied every frame, pulling the rider back to
-            // the ground.
-            runnerRigidbody.AddForce(0, -700, 0, ForceMode.Impulse);
+            // While jumping, a downward pull of 700 per second is applied, scaled by the frame
+            // time, pulling the rider back to the ground at any frame rate.
+            runnerRigidbody.AddForce(0, -700 * Time.deltaTime, 0, ForceMode.Impulse);
         }
 
         moveType.y = velocity.y;
@@ -227,13 +227,14 @@ public class RunnerControll : MonoBehaviour, IRespawn
         Vector3 posVec = gameObject.transform.localPosition;
         float moveDist = (posVec - vecBeforeRunnerPos).magnitude;
         // Movement under 0.1 in a frame counts as stuck. A full second of stuck frames respawns
-        // the rider, and any larger step resets the timer.
+        // the rider and restarts the timer, and any larger step resets the timer.
         if (moveDist < 0.1f)
         {
             fRemainPosTime -= Time.deltaTime;
             if (fRemainPosTime < 0.0f)
             {
                 Progress_Respawn();
+                fRemainPosTime = 1.0f;
             }
         }
         else

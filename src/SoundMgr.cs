@@ -141,7 +141,7 @@ public class SoundMgr : MonoBehaviour {
     /// <param name="audioClip"></param>
     public void PlayOneShot(AudioClip audioClip)
 	{
-		// Volume is reset to 1 because the other overload leaves its volume on the shared source.
+		// Plays at the full source volume.
 		myAudio.volume = 1f;
 		myAudio.PlayOneShot (audioClip);
 	}
@@ -153,10 +153,9 @@ public class SoundMgr : MonoBehaviour {
     /// <param name="volume"></param>
     public void PlayOneShot(AudioClip audioClip, float volume)
     {
-        // Sets the source volume rather than passing a per-shot scale, so it also changes clips
-        // already playing and stays for later calls.
-        myAudio.volume = volume;
-        myAudio.PlayOneShot(audioClip);
+        // The volume scales this shot only; clips already playing and later calls keep the
+        // source volume.
+        myAudio.PlayOneShot(audioClip, volume);
     }
 
     public void Stop()

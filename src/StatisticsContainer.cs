@@ -19,7 +19,19 @@ public class StatisticsContainer
     }
 
     /// <summary>
+    /// Runs before field values are restored, so an older save that lacks a field keeps these.
+    /// </summary>
+    [OnDeserializing]
+    void Init_MissingFields(StreamingContext sc)
+    {
+        statisticsList = new Dictionary<E_STATISTICS_KEY, StatisticsData>();
+        statisticsObserver = new StatisticsObserver();
+    }
+
+    /// <summary>
     /// Adds any key from the table missing from older saves, leaving existing values as they are.
+    /// Entries of a save without the observer subscribe to the new one; Add_Reciver skips those
+    /// already subscribed.
     /// </summary>
     public void Init_StatisticsContainer()
     {
@@ -30,6 +42,10 @@ public class StatisticsContainer
             {
                 Add_Data((E_STATISTICS_KEY)key.Key, new StatisticsData());
             }
+        }
+        foreach (var data in statisticsList)
+        {
+            statisticsObserver.Add_Reciver(data.Key, data.Value);
         }
     }
 

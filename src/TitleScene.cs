@@ -131,6 +131,9 @@ public class TitleScene : BaseScene {
             SceneManager.LoadScene("Tutorial", LoadSceneMode.Additive);
             return;
         }
+        // The home scene preloaded for a recent character is let in.
+        else if (loadScene == KEY_SCENE_LIST.KEY_HOME_SCENE)
+            async.allowSceneActivation = true;
         else
             SceneManager.LoadScene( KeyEnum.GetKeyValue <  KEY_SCENE_LIST > ( KEY_SCENE_LIST.KEY_SELECT_SCENE ) );
 

@@ -62,6 +62,11 @@ public class UserData
     {
         nextCharacterTime = DateTime.MinValue;
         taskCount = 0;
+        graphicQuality = 1;
+        soundVolume = 1f;
+        tutorialVersionKey = -1;
+        firstWorldGrandPrix = true;
+        firstFreeMode = true;
     }
 
     public bool Check_HaveRecentlyPlayCharacter()
@@ -112,8 +117,7 @@ public class UserData
         // Before the tutorial ends, this shows the full wait as hh:mm:00.
         if (!Check_TutorialFinished())
         {
-            DateTime fakeCoolTime = DateTime.Now.AddMinutes(tUnlockParam);
-            TimeSpan tFakeLeftTimeSpan = fakeCoolTime - DateTime.Now;
+            TimeSpan tFakeLeftTimeSpan = TimeSpan.FromMinutes(tUnlockParam);
 
             var tFakeHours = (float)tFakeLeftTimeSpan.TotalHours % 5760;
             var tFakeMinutes = (float)tFakeLeftTimeSpan.TotalMinutes % 60;

@@ -262,7 +262,6 @@ namespace DownHillMasters
                 ItemDB.Set_TutorialVersion(2);
             }
 
-            SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.charSelectSound);
             Progress_GameStart();
         }
 

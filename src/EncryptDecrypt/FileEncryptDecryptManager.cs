@@ -65,7 +65,7 @@ namespace EncryptDecrypt
 			var cryptostreamDecr = new CryptoStream(fsread, desdecrypt, CryptoStreamMode.Read);
 			//Write the contents of the decrypted file.
 			var fsDecrypted = new StreamWriter(sOutputFilename);
-			var s = new StreamReader(cryptostreamDecr);
+			using var s = new StreamReader(cryptostreamDecr);
 			fsDecrypted.Write(s.ReadToEnd());
 			fsDecrypted.Flush();
 			fsDecrypted.Close();
@@ -107,7 +107,7 @@ namespace EncryptDecrypt
         public static void AES_Decrypt(string encryptedFile, string decryptedFile, byte[] passwordBytes)
         {
             var IV = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 };
-			var fsCrypt = new FileStream(encryptedFile, FileMode.Open, FileAccess.Read);
+			using var fsCrypt = new FileStream(encryptedFile, FileMode.Open, FileAccess.Read);
 
             using (var AES = new RijndaelManaged())
             {
@@ -168,7 +168,7 @@ namespace EncryptDecrypt
 		public static void AES_Decrypt(string encryptedFile, string decryptedFile, byte[] passwordBytes, bool a)
 		{
 			var IV = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 };
-			var fsCrypt = new FileStream(encryptedFile, FileMode.Open, FileAccess.Read);
+			using var fsCrypt = new FileStream(encryptedFile, FileMode.Open, FileAccess.Read);
 
 			using (var AES = new RijndaelManaged())
 			{

@@ -322,6 +322,15 @@ public class InventoryTests
         }
         Assert.Equal((2, 2, 0), (Value(E_STATISTICS_KEY.KEY_BOX_GOLD_OPEN), Value(E_STATISTICS_KEY.KEY_BOX_TOTAL_OPEN), Value(E_STATISTICS_KEY.KEY_BOX_SILVER_OPEN)));
 
+        // Removing another box keeps the opening one tracked, so a second box cannot start.
+        RandomBoxContainer held = new RandomBoxContainer();
+        RandomBox[] three = { new RandomBox((int)TYPE_KEY.RANDOMBOX_GOLD, 10f), new RandomBox((int)TYPE_KEY.RANDOMBOX_GOLD, 10f), new RandomBox((int)TYPE_KEY.RANDOMBOX_GOLD, 10f) };
+        foreach (RandomBox each in three)
+            held.Process_ObtainBox(each);
+        Assert.True(held.Process_OpeningBox(three[0]));
+        held.Progress_RemoveBox(three[1]);
+        Assert.False(held.Process_OpeningBox(three[2]));
+
         // Before opening, the box shows its own duration.
         RandomBox ten = new RandomBox(0, 10f), ninety = new RandomBox(0, 90f);
         Assert.Equal(new[] { "00:10:00", "00:10:00", "01:30:00", "01:30:00" }, new[] { ten.Get_LeftTime(), ten.Get_LeftSecondTime(), ninety.Get_LeftTime(), ninety.Get_LeftSecondTime() });

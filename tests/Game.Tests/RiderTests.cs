@@ -165,7 +165,7 @@ public class RiderTests
         ground.size = new Vector3(100, 1, 2000);
         race.RunToGo();
         RunnerControll runner = race.Rider(PlayerNum.Player_Num1);
-        runner.runnerRigidbody.mass = 5000;
+        runner.runnerRigidbody.mass = 70;
         Animator animator = runner.myAnimator;
         Assert.True(runner.Check_IsGround());
 
@@ -175,7 +175,8 @@ public class RiderTests
         Engine.Run(20);
         float height = runner.transform.position.y;
         Assert.True(height > 0.6f);
-        Assert.True(runner.runnerRigidbody.velocity.y < 4f);
+        // 700 per second on 70 slows the rise by 10 per second, still rising after 20 frames.
+        Assert.InRange(runner.runnerRigidbody.velocity.y, 1f, 2f);
 
         ScriptableObject.CreateInstance<RunnerJumpStart>().OnStateExit(animator, state, 0);
         Assert.Equal(1f / height - 0.4f, animator.GetFloat("JumpAirSpeed"), 3);
@@ -341,6 +342,11 @@ public class RiderTests
         model.Progress_PlayAnimation("Win");
         Assert.Equal("Win", body.currentState);
         Assert.Equal("Win", prop.GetComponent<Animator>().currentState);
+        // A prop without an Animator is attached but not driven.
+        Resources.Register("Prefabs/Plain", TestKit.Obj("PlainPrefab"));
+        model.Progress_CharacterAttachObj("Prefabs/Plain", "Plain");
+        model.Progress_PlayAnimation("Lose");
+        Assert.Equal("Lose", prop.GetComponent<Animator>().currentState);
 
         // In the race: player 2 wears cloth 1; player 1 its starter gear and bike, the basic underwear where none is equipped.
         steve.items.Find(item => item.itemType == ITEM_TYPE.EQUIP_WEAR_JERSEY).bEquip = false;

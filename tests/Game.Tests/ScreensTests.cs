@@ -1,4 +1,7 @@
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Firebase.Auth;
 using GooglePlayGames;
 using UnityEngine;
@@ -76,7 +79,7 @@ public class ScreensTests
         Assert.Equal(16f, ItemDB.dBPackMarie.inGameStatData.runTopSpeed);
         Assert.Equal("Tap Screen", TestKit.Get<UILabel>(title, "loadingLabel").text);
         Assert.NotEqual("Home", SceneManager.GetActiveScene().name);
-        TestKit.Get<AsyncOperation>(title, "async").allowSceneActivation = true;
+        title.Button_LoadNextScene();
         Engine.Step();
         Assert.Equal("Home", SceneManager.GetActiveScene().name);
     }
@@ -128,6 +131,48 @@ public class ScreensTests
         Assert.Equal(2, ItemDB.Get_UserData().Get_TutorialVersionKey());
         Assert.Equal(KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO, ItemDB.Get_CharacterEnum());
         Assert.Equal(12, ItemDB.dBPackDevito.items.Count);
+    }
+
+    /// <summary>
+    /// Writes an object without the named fields, as an older build did.
+    /// </summary>
+    sealed class Older : ISerializationSurrogate
+    {
+        public string[] missing;
+
+        public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+        {
+            foreach (MemberInfo member in FormatterServices.GetSerializableMembers(obj.GetType()))
+                if (System.Array.IndexOf(missing, member.Name) < 0)
+                    info.AddValue(member.Name, ((FieldInfo)member).GetValue(obj));
+        }
+
+        public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector) => throw new System.NotSupportedException();
+    }
+
+    [Fact]
+    public void Save_Older_WithoutOptionalFields_LoadsTheirDefaults_AndCountsStatistics()
+    {
+        TestKit.Reset();
+        TestKit.NewSave();
+        var older = new Older { missing = new[] { "soundVolume", "graphicQuality", "tutorialVersionKey", "statisticsObserver" } };
+        var selector = new SurrogateSelector();
+        selector.AddSurrogate(typeof(UserData), new StreamingContext(StreamingContextStates.All), older);
+        selector.AddSurrogate(typeof(StatisticsContainer), new StreamingContext(StreamingContextStates.All), older);
+        using (FileStream stream = File.Create(ItemDB.Get_SavePath()))
+            new BinaryFormatter { SurrogateSelector = selector }.Serialize(stream, ItemDB.userData);
+        ItemDB.userData = null;
+
+        TitleScene title = Make_Title();
+        Engine.Step();
+        UserData user = ItemDB.Get_UserData();
+        Assert.Equal((1f, 1f, 1, -1), (AudioListener.volume, user.Get_SoundVolume(), user.Get_GraphicQuality(), user.Get_TutorialVersionKey()));
+        Assert.True(TestKit.Get<UISlider>(title, "loadingBar").gameObject.activeSelf);
+        RandomBox box = new RandomBox((int)TYPE_KEY.RANDOMBOX_GOLD, 10f);
+        ItemDB.Get_CharacterDB().randomBoxContainer.Process_ObtainBox(box);
+        ItemDB.Get_CharacterDB().randomBoxContainer.Progress_RemoveBox(box);
+        Assert.Equal(1, ItemDB.Get_CharacterDB().statisticsContainer.Get_Value(E_STATISTICS_KEY.KEY_BOX_GOLD_OPEN));
+        TestKit.AssertNoErrors();
     }
 
     [Fact]

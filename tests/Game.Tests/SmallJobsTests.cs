@@ -136,7 +136,7 @@ public class SmallJobsTests
         AudioClip buy = new AudioClip("buy"), touch = new AudioClip("touch");
         AudioSource source = last.GetComponent<AudioSource>();
         SoundMgr.Instance.PlayOneShot(buy, 0.3f);
-        Assert.Equal(0.3f, source.volume);
+        Assert.Equal(1f, source.volume);
         SoundMgr.Instance.PlayOneShot(touch);
         Assert.Equal(1f, source.volume);
         Assert.Equal(new[] { buy, touch }, source.playedClips);
