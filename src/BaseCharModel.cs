@@ -41,7 +41,7 @@ public class BaseCharModel : MonoBehaviour
     public GameObject Progress_CharacterAttachObj(string attachPrefebName, string attachName)
     {
         GameObject resourceObj = Resources.Load(attachPrefebName) as GameObject;
-        GameObject instance = GameObject.Instantiate(resourceObj) as GameObject;
+        GameObject instance = GameObject.Instantiate(resourceObj);
         instance.name = attachName;
 
         // Parented, then zeroed in local space, so the prop sits exactly on the character root.

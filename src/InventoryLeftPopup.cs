@@ -227,8 +227,7 @@ public class InventoryLeftPopup : MonoBehaviour
 
         for (int i = 0; i < disassembleItems.Count; i++)
         {
-            var temp = disassembleItems[i];
-            ItemData data = temp.Get_ItemData();
+            ItemData data = disassembleItems[i].Get_ItemData();
 
             price += tableManager.Get_DisassembleCost(data);
         }

@@ -38,7 +38,7 @@ public class ItemInfoUI : MonoBehaviour
 
     public TYPE_KEY Get_MyItemType()
     {
-        return (TYPE_KEY)(int)itemData.itemType;
+        return (TYPE_KEY)itemData.itemType;
     }
 
     /// <summary>

@@ -55,9 +55,8 @@ public class LoadingScene : BaseScene {
     //----------------------------------------------------------------------
     IEnumerator AsyncNextScene() {
 
-        AsyncOperation _async = new AsyncOperation ();
         // Loaded additively, so this loading scene stays loaded alongside the gameplay scene.
-        _async = SceneManager.LoadSceneAsync( s_NextSceneName, LoadSceneMode.Additive );
+        AsyncOperation _async = SceneManager.LoadSceneAsync( s_NextSceneName, LoadSceneMode.Additive );
         _async.allowSceneActivation = true; 
 
         while (!_async.isDone) {

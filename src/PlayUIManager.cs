@@ -248,8 +248,7 @@ public class PlayUIManager : MonoBehaviour
         downHillRider.DestroyPlayerObject();
         downHillRider.DestroyGameStruct();
 
-        CameraMgr cameraMgr = CameraMgr.Instance;
-        cameraMgr.DestroyAllCamera();
+        CameraMgr.Instance.DestroyAllCamera();
 
         SceneManager.LoadScene(KeyEnum.GetKeyValue(KEY_SCENE_LIST.KEY_TITLE_SCENE));
         yield return null;

@@ -65,7 +65,7 @@ public class ProjectProfile : MonoBehaviour
 			++framesavtick;
 			framesav += fps;
 			// Average of the per-interval readings since start, not of individual frames.
-			float fpsAvg = framesav/(float)framesavtick;
+			float fpsAvg = framesav/framesavtick;
 			tx.Length = 0;
 			tx.AppendFormat("Current FPS: {0}     AvgFPS: {1}\nGPU memory : {2}    (총 시스템 메모리)Sys Memory : {3}mb\n", 
 									fps, 

@@ -131,7 +131,7 @@ public class RandomBoxContainer
     /// </summary>
     public int Get_BoxIndex(RandomBox box)
     {
-        return (int)randomBoxes.IndexOf(box);
+        return randomBoxes.IndexOf(box);
     }
 
     /// <summary>

@@ -349,8 +349,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
             return;
         }
         
-        Vector3 velocity = new Vector3();
-        velocity = runnerRigidbody.velocity;
+        Vector3 velocity = runnerRigidbody.velocity;
         
         // Adds 5 to the current vertical speed rather than setting it.
         velocity.y += 5;
