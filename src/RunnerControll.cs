@@ -352,7 +352,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
         Vector3 velocity = runnerRigidbody.velocity;
         
         // Adds 5 to the current vertical speed rather than setting it.
-        velocity.y += 5;
+        velocity.y += fJumpVal;
         runnerRigidbody.velocity = velocity;
         bJump = true;
         myAnimator.SetBool("IsJump", bJump);

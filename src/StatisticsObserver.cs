@@ -21,8 +21,8 @@ public class StatisticsObserver
     }
     public void Add_Reciver(E_STATISTICS_KEY key, IReciver reciver)
     {
-        // Key 0 is never registered, updated or removed.
-        if((int)key == 0)
+        // NONE is never registered, updated or removed.
+        if(key == E_STATISTICS_KEY.NONE)
         {
             return;
         }
@@ -44,7 +44,7 @@ public class StatisticsObserver
     }
     public void Remove_Reciver(E_STATISTICS_KEY key, IReciver reciver)
     {
-        if ((int)key == 0)
+        if (key == E_STATISTICS_KEY.NONE)
         {
             return;
         }
@@ -58,7 +58,7 @@ public class StatisticsObserver
     public void Add_Value(int key, float value) { Add_Value((E_STATISTICS_KEY)key, value); }
     public void Add_Value(E_STATISTICS_KEY key, float value)
     {
-        if ((int)key == 0)
+        if (key == E_STATISTICS_KEY.NONE)
         {
             return;
         }

@@ -330,11 +330,11 @@ public class UserData
         switch (recentlyPlayCharacterID)
         {
             // Body IDs of the three known characters; anything else maps to NONE.
-            case 21010001:
+            case (int)KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE:
                 return KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE;
-            case 21010002:
+            case (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO:
                 return KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO;
-            case 21020001:
+            case (int)KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE:
                 return KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE;
             default:
                 break;

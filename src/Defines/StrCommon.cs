@@ -99,11 +99,11 @@ namespace Defines
         {
            switch(charDb.bodyID)
             {
-                case 21010001:
+                case (int)KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE:
                     return shopCharSteve;
-                case 21010002:
+                case (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO:
                     return shopCharDevito;
-                case 21020001:
+                case (int)KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE:
                     return shopMarie;
             }
             return string.Empty;
