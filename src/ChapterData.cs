@@ -43,19 +43,19 @@ public class ChapterData
             return "--:--:--";
         }
 
-        long tMIn = 0;
+        long tMin = 0;
         long tSec = 0;
         long tMsec = 0;
 
         long tSecond = bestTime / 1000;
-        tMIn = (tSecond % 3600) / 60;
+        tMin = (tSecond % 3600) / 60;
 
         tSec = tSecond % 3600 % 60;
 
         tMsec = bestTime % 1000;
         tMsec /= 10;
 
-        return string.Format("{0:D2}:{1:D2}:{2:D2}", tMIn, tSec, tMsec);
+        return string.Format("{0:D2}:{1:D2}:{2:D2}", tMin, tSec, tMsec);
     }
 
     /// <summary>
@@ -116,17 +116,17 @@ public class ChapterData
     /// </summary>
     public bool[] Get_StageUnlockShow()
     {
-        List<bool> clear = new List<bool>();
+        List<bool> unlockShow = new List<bool>();
 
         for (int i = 0; i < stageDataList.Count; i++)//스테이지 판단 
         {
             if (stageDataList[i].unlockData.Check_Unlock())
             {
-                clear.Add(stageDataList[i].unlockData.Check_UnlockShow());
+                unlockShow.Add(stageDataList[i].unlockData.Check_UnlockShow());
             }
         }
 
-        return clear.ToArray();
+        return unlockShow.ToArray();
     }
 
 

@@ -319,25 +319,24 @@ public class PlayUIManager : MonoBehaviour
             return;
         }
         // 출력을 위해 ms를 시, 분, 초, ms로 변환합니다.
-        long hour = 0;
-        long minute = 0;
-        long second = 0;
-        long sec = timer / 1000;
+        long minutes = 0;
+        long seconds = 0;
+        long hundredths = 0;
+        long totalSeconds = timer / 1000;
 
-        // The parts come out as whole minutes, seconds and hundredths of a second, shown under the
-        // names hour, minute and second. Example: 83450 ms gives "01:23:45". The first field wraps
-        // back to 0 after each hour.
-        hour = (sec % (60 * 60)) / 60;
-        minute = (sec % (60 * 60)) % 60;
-        second = timer % 1000;
-        second /= 10;
+        // The parts come out as whole minutes, seconds and hundredths of a second. Example: 83450
+        // ms gives "01:23:45". The first field wraps back to 0 after each hour.
+        minutes = (totalSeconds % (60 * 60)) / 60;
+        seconds = (totalSeconds % (60 * 60)) % 60;
+        hundredths = timer % 1000;
+        hundredths /= 10;
 
         //출력할 문자열 생성
-        string timerText = string.Format("{0:D2}", hour) +
+        string timerText = string.Format("{0:D2}", minutes) +
                             ":" +
-                            string.Format("{0:D2}", minute) +
+                            string.Format("{0:D2}", seconds) +
                             ":" +
-                             string.Format("{0:D2}", second);
+                             string.Format("{0:D2}", hundredths);
 
         //텍스트에 타이머 표시
         for (int playerIndex = 0; playerIndex < playerUIList.Count; ++playerIndex)
@@ -380,19 +379,19 @@ public class PlayUIManager : MonoBehaviour
         long resultTime = downHillRider.CallGetResultTime();
 
         //레이스타임 : 출력을 위해 ms를 시, 분, 초, ms로 변환.
-        long hour = 0;
-        long minute = 0;
-        long millisecond = 0;
+        long minutes = 0;
+        long seconds = 0;
+        long hundredths = 0;
 
-        long sec = resultTime / 1000;
+        long totalSeconds = resultTime / 1000;
 
         // This uses the same split as the race timer. Example: 83450 ms gives "01:23:45".
-        hour = (sec % (60 * 60)) / 60;
-        minute = (sec % (60 * 60)) % 60;
-        millisecond = resultTime % 1000;
-        millisecond /= 10;
+        minutes = (totalSeconds % (60 * 60)) / 60;
+        seconds = (totalSeconds % (60 * 60)) % 60;
+        hundredths = resultTime % 1000;
+        hundredths /= 10;
 
-        string timerText = string.Format("{0:D2}:{1:D2}:{2:D2}", hour, minute, millisecond);
+        string timerText = string.Format("{0:D2}:{1:D2}:{2:D2}", minutes, seconds, hundredths);
 
         if (downHillRider.Check_GameMode(RIDING_GAME_MODE.PVE_4PLAYER))
         {
@@ -598,11 +597,11 @@ public class PlayUIManager : MonoBehaviour
         listDist.Clear();
         listRank.Clear();
 
-        for (int count = 0; count < dicRaceRankWeight.Count; ++count)
+        for (int riderIndex = 0; riderIndex < dicRaceRankWeight.Count; ++riderIndex)
         {
             // This expects dicRaceRankWeight to hold every key from Player_1P up to its Count. Any
             // gap in those keys throws when the dictionary is read.
-            listDist.Add(dicRaceRankWeight[(PlayerNum)(count + 1)]);
+            listDist.Add(dicRaceRankWeight[(PlayerNum)(riderIndex + 1)]);
             listRank.Add(1);
         }
 
@@ -622,9 +621,9 @@ public class PlayUIManager : MonoBehaviour
 
         // This reads listRank by rider index, so iRiderCount must not exceed the number of weights
         // or of panels.
-        for (int u = 0; u < DownHillRider.Instance.iRiderCount; ++u)
+        for (int riderIndex = 0; riderIndex < DownHillRider.Instance.iRiderCount; ++riderIndex)
         {
-            playerUIList[u].Get_RacingRank.Refresh_RankInfo(listRank[u]);
+            playerUIList[riderIndex].Get_RacingRank.Refresh_RankInfo(listRank[riderIndex]);
         }
     }
 

@@ -106,21 +106,21 @@ public class RandomBox
             // Before opening, this shows the full duration rather than a countdown.
             TimeSpan tFakeLeftTimeSpan = TimeSpan.FromMinutes(boxOpeningTime);
 
-            var tMinutes = (int)tFakeLeftTimeSpan.TotalHours;
-            var tSeconds = (float)tFakeLeftTimeSpan.TotalMinutes % 60;
-            var tMultiSeconds = tFakeLeftTimeSpan.Seconds % 3600f % 60f;
-            return  tMinutes.ToString("00") + ":" + tSeconds.ToString("00") + ":" + tMultiSeconds.ToString("00");
+            var tHours = (int)tFakeLeftTimeSpan.TotalHours;
+            var tMinutes = (float)tFakeLeftTimeSpan.TotalMinutes % 60;
+            var tSeconds = tFakeLeftTimeSpan.Seconds % 3600f % 60f;
+            return  tHours.ToString("00") + ":" + tMinutes.ToString("00") + ":" + tSeconds.ToString("00");
 
         }
 
         TimeSpan leftSpan = openEndTime - DateTime.Now;
 
         var Hours = (int)leftSpan.TotalHours % 3600f;
-        var Seconds = leftSpan.Minutes % 3600f % 60f;
-        var MultiSeconds = leftSpan.Seconds % 3600f % 60f;
+        var Minutes = leftSpan.Minutes % 3600f % 60f;
+        var Seconds = leftSpan.Seconds % 3600f % 60f;
 
 
-        return Hours.ToString("00") + ":" + Seconds.ToString("00") + ":" + MultiSeconds.ToString("00");
+        return Hours.ToString("00") + ":" + Minutes.ToString("00") + ":" + Seconds.ToString("00");
     }
 
     public string Get_LeftSecondTime()
@@ -129,9 +129,9 @@ public class RandomBox
         {
             TimeSpan tFakeLeftTimeSpan = TimeSpan.FromMinutes(boxOpeningTime);
 
-            float tMinutes = (int)tFakeLeftTimeSpan.TotalHours;
-            float tSeconds = (float)tFakeLeftTimeSpan.TotalMinutes % 60;
-            return tMinutes.ToString("00") + ":" + tSeconds.ToString("00") + ":" + "00";
+            float tHours = (int)tFakeLeftTimeSpan.TotalHours;
+            float tMinutes = (float)tFakeLeftTimeSpan.TotalMinutes % 60;
+            return tHours.ToString("00") + ":" + tMinutes.ToString("00") + ":" + "00";
 
         }
         else
@@ -139,10 +139,10 @@ public class RandomBox
             TimeSpan leftSpan = openEndTime - DateTime.Now;
 
             float Hours = (int)leftSpan.TotalHours % 3600f;
-            float Seconds = leftSpan.Minutes % 3600f % 60f;
-            float MultiSeconds = leftSpan.Seconds % 3600f % 60f;
+            float Minutes = leftSpan.Minutes % 3600f % 60f;
+            float Seconds = leftSpan.Seconds % 3600f % 60f;
 
-            return Hours.ToString("00") + ":" + Seconds.ToString("00") + ":" + MultiSeconds.ToString("00");
+            return Hours.ToString("00") + ":" + Minutes.ToString("00") + ":" + Seconds.ToString("00");
         }
     }
 
