@@ -53,7 +53,7 @@ public class ChapterInfoContainer
     /// relies on the dictionary enumerating in insertion order (0..9), which holds only while no
     /// entry is removed.
     /// </summary>
-    public int Get_LastNotClearCharacter()
+    public int Get_LastNotClearChapter()
     {
         //키 순서대로 검색 할 것.
         foreach (var chapter in chapters)

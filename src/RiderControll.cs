@@ -49,7 +49,7 @@ public class RiderControll : MonoBehaviour
 
     public bool Check_IsGoalIn()
     {
-        return runner.GetGoaln();
+        return runner.GetGoalIn();
     }
 
     public bool Check_IsBoost()

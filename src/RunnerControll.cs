@@ -32,7 +32,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
 
     public AudioSource runnerSound;
 
-    GameObject rankMakerObj;
+    GameObject rankMarkerObj;
 
     Vector3 vecBeforeRunnerPos;
     InGameStatData curLvPerInGameStat = new InGameStatData();
@@ -167,8 +167,8 @@ public class RunnerControll : MonoBehaviour, IRespawn
         playUIManager.SetSpeedLabel(playerNum, (int)curSpeed);
 
 
-        Vector3 moveType = runnerRigidbody.transform.forward;
-        moveType.Normalize();
+        Vector3 moveVelocity = runnerRigidbody.transform.forward;
+        moveVelocity.Normalize();
         Vector3 velocity = runnerRigidbody.velocity;
         float topSpeedVal = curLvPerInGameStat.runTopSpeed;
         if (bBoostUP == true)
@@ -202,7 +202,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
         
         // Horizontal velocity is replaced every frame by forward times top speed; only the
         // vertical component is kept from physics.
-        moveType *= topSpeedVal;
+        moveVelocity *= topSpeedVal;
 
         if (bJump == true)
         {
@@ -211,9 +211,9 @@ public class RunnerControll : MonoBehaviour, IRespawn
             runnerRigidbody.AddForce(0, -700 * Time.deltaTime, 0, ForceMode.Impulse);
         }
 
-        moveType.y = velocity.y;
+        moveVelocity.y = velocity.y;
 
-        runnerRigidbody.velocity = moveType;
+        runnerRigidbody.velocity = moveVelocity;
         
 
         if(bBoostUP == false)
@@ -244,17 +244,17 @@ public class RunnerControll : MonoBehaviour, IRespawn
 
         vecBeforeRunnerPos = posVec;
 
-        if (rankMakerObj != null)
+        if (rankMarkerObj != null)
         {
             Vector3 myPosVec = transform.localPosition;
             // Height is ignored, so only horizontal distance to the marker adds to the rank
             // weight.
             myPosVec.y = 0.0f;
-            Vector3 rankMakerVec = rankMakerObj.transform.localPosition;
-            rankMakerVec.y = 0.0f;
-            Vector3 rankMakerDist = rankMakerVec - myPosVec;
+            Vector3 rankMarkerVec = rankMarkerObj.transform.localPosition;
+            rankMarkerVec.y = 0.0f;
+            Vector3 rankMarkerDist = rankMarkerVec - myPosVec;
             // Each unit of distance adds 0.01, so base 3 at 50 units away gives 3.5.
-            dRankWeight = dRankWeightSourse + (rankMakerDist.magnitude * 0.01f);
+            dRankWeight = dRankWeightSourse + (rankMarkerDist.magnitude * 0.01f);
             playUIManager.SetRecordRankWeight(playerNum, dRankWeight);
         }
     }
@@ -451,17 +451,17 @@ public class RunnerControll : MonoBehaviour, IRespawn
     /// Depth-first search that includes the starting transform and returns the first match, or
     /// null.
     /// </summary>
-    private Transform FindChildByName(string ThisName, Transform ThisGObj)
+    private Transform FindChildByName(string childName, Transform root)
     {
-        if (ThisGObj.name == ThisName)
+        if (root.name == childName)
         {
-            return ThisGObj.transform;
+            return root.transform;
         }
 
         Transform targetTransform = null;
-        foreach (Transform child in ThisGObj)
+        foreach (Transform child in root)
         {
-            targetTransform = FindChildByName(ThisName, child);
+            targetTransform = FindChildByName(childName, child);
             if (targetTransform != null)
             {
                 return targetTransform;
@@ -479,7 +479,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
         runnerRigidbody.velocity = new Vector3(runnerRigidbody.velocity.x, 0.0f, runnerRigidbody.velocity.z);
     }
 
-    public bool GetGoaln()
+    public bool GetGoalIn()
     {
         return bGoalIn;
     }
@@ -531,7 +531,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
     public void SetRankWeight(double rankWeight, GameObject rankMarker) 
     {
         dRankWeightSourse = rankWeight;
-        rankMakerObj = rankMarker;
+        rankMarkerObj = rankMarker;
         // The UI gets the base weight at once; from then on, Update adds the distance term while a
         // marker is set.
         playUIManager.SetRecordRankWeight(playerNum, dRankWeightSourse);

@@ -127,13 +127,13 @@ public class SocialManager : MonoBehaviour
 
             // Runs before the async sign-in completes, so it sees whatever user was signed in
             // already, and its result is discarded.
-            Get_FirebaseUser(auth);
+            Get_FirebaseUserId(auth);
     }
 
     /// <summary>
     /// Returns null when no Firebase user is signed in.
     /// </summary>
-    public string Get_FirebaseUser(FirebaseAuth auth)
+    public string Get_FirebaseUserId(FirebaseAuth auth)
     {
         FirebaseUser user = auth.CurrentUser;
         string uID = null;

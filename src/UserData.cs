@@ -58,7 +58,7 @@ public class UserData
     /// the defaults set here.
     /// </summary>
     [OnDeserializing]
-    void SetCountryRegionDefault(StreamingContext sc)
+    void Init_MissingFields(StreamingContext sc)
     {
         nextCharacterTime = DateTime.MinValue;
         taskCount = 0;

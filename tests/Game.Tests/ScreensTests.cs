@@ -198,9 +198,9 @@ public class ScreensTests
         Assert.False(Social.localUser.authenticated);
 
         social.Init_Firebase("auth-code");
-        Assert.NotNull(social.Get_FirebaseUser(FirebaseAuth.DefaultInstance));
+        Assert.NotNull(social.Get_FirebaseUserId(FirebaseAuth.DefaultInstance));
         social.Progress_FirebaseLogout();
-        Assert.Null(social.Get_FirebaseUser(FirebaseAuth.DefaultInstance));
+        Assert.Null(social.Get_FirebaseUserId(FirebaseAuth.DefaultInstance));
     }
 
     static ModeSelectScene Make_ModeSelect()
