@@ -61,22 +61,22 @@ public class BaseCharModel : MonoBehaviour
     /// *Unity의 모든오브젝트의 Parent가 최종 Scene의 최상단의 Object이고, 모든 오브젝트는 최상단의 Object의 차일드이기 때문에 어떤 Object의 차일드이든 찾을수있음.
     /// Scene : SceneNotLoadedIntoMemory(A) / lServer / Canvas / Image
     /// Image를 찾는다면 리턴은 Image의 Transfomer
-    Transform Get_FindChildByName(string ThisName, Transform ThisGObj)
+    Transform Get_FindChildByName(string childName, Transform root)
 	{
 		// Depth-first, checking the node itself before its children; returns the first match, so
 		// with duplicate names the earlier branch wins.
-		if (ThisGObj.name == ThisName)
+		if (root.name == childName)
 		{
-			return ThisGObj.transform;
+			return root.transform;
 		}
 
-		foreach (Transform child in ThisGObj)
+		foreach (Transform child in root)
 		{
-			Transform FindObj = Get_FindChildByName(ThisName, child);
+			Transform found = Get_FindChildByName(childName, child);
 
-			if (FindObj != null)
+			if (found != null)
 			{
-				return FindObj;
+				return found;
 			}
 		}
 		return null;

@@ -3,7 +3,7 @@ using DHTutorial;
 
 public class EditorInput : MonoBehaviour
 {
-	PlayUIManager playScene;
+	PlayUIManager playUIManager;
 
 	void Awake()
     {
@@ -13,7 +13,7 @@ public class EditorInput : MonoBehaviour
 	private void Start()
     {
 		// Taken in Start rather than Awake so the manager instance exists by then.
-		playScene = PlayUIManager.Instance;
+		playUIManager = PlayUIManager.Instance;
     }
 	
 	private void Update()
@@ -25,45 +25,45 @@ public class EditorInput : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
             // All keys go to player UI 0 only.
-            playScene.Get_PlayerUI(0).LeftBtnPress();
+            playUIManager.Get_PlayerUI(0).LeftBtnPress();
         }
         else if (Input.GetKeyUp(KeyCode.LeftArrow))
         {
-            playScene.Get_PlayerUI(0).LeftBtnRelease();
+            playUIManager.Get_PlayerUI(0).LeftBtnRelease();
         }
 
         if (Input.GetKeyDown(KeyCode.RightArrow))
         {
-            playScene.Get_PlayerUI(0).RightBtnPress();
+            playUIManager.Get_PlayerUI(0).RightBtnPress();
         }
         else if (Input.GetKeyUp(KeyCode.RightArrow))
         {
-            playScene.Get_PlayerUI(0).RightBtnRelease();
+            playUIManager.Get_PlayerUI(0).RightBtnRelease();
         }
 
         if (Input.GetKeyDown(KeyCode.DownArrow))
         {
-            playScene.Get_PlayerUI(0).BrakeBtnPress();
+            playUIManager.Get_PlayerUI(0).BrakeBtnPress();
         }
         else if (Input.GetKeyUp(KeyCode.DownArrow))
         {
-            playScene.Get_PlayerUI(0).BrakeBtnRelease();
+            playUIManager.Get_PlayerUI(0).BrakeBtnRelease();
         }
 
 		// Boost
         if (Input.GetKey(KeyCode.UpArrow))
         {
-        	playScene.Get_PlayerUI(0).BoostBtnPress();
+        	playUIManager.Get_PlayerUI(0).BoostBtnPress();
         } 
 
 		// Jump
         if (Input.GetKeyDown(KeyCode.LeftControl))
         {
-        	playScene.Get_PlayerUI(0).JumpBtnPress();
+        	playUIManager.Get_PlayerUI(0).JumpBtnPress();
         } 
         else if (Input.GetKeyUp(KeyCode.LeftControl))
         {
-        	playScene.Get_PlayerUI(0).JumpBtnRelease();
+        	playUIManager.Get_PlayerUI(0).JumpBtnRelease();
         }  
     }
 }

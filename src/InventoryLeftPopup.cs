@@ -54,7 +54,7 @@ public class InventoryLeftPopup : MonoBehaviour
     private int upgradeLeftAmount;
     private int upgradeAssinAmount;
     private int upgradeCost;
-    private ENCHANT_KEY enchantmaterial;
+    private ENCHANT_KEY enchantMaterialKey;
 
     private int disassembleCost;
     private List<ItemInfoUI> disassembleItems = new List<ItemInfoUI>();
@@ -198,21 +198,21 @@ public class InventoryLeftPopup : MonoBehaviour
 
         price = itemprice * upgradeAssinAmount;
 
-        bool check = false;
-        Color CheckColor = Color.black;
+        bool blocked = false;
+        Color costColor = Color.black;
 
         if (price <= 0)
         {
-            check = true;
+            blocked = true;
         }
         else
         {
-            check = !ItemDB.Check_EnoughMoneyType(TYPE_KEY.RESOURCE_GOLD, price);
-            CheckColor = (check == true) ? Color.red : Color.black;
+            blocked = !ItemDB.Check_EnoughMoneyType(TYPE_KEY.RESOURCE_GOLD, price);
+            costColor = (blocked == true) ? Color.red : Color.black;
         }
 
-        costLabel.color = CheckColor;
-        buttonBlock.SetActive(check);
+        costLabel.color = costColor;
+        buttonBlock.SetActive(blocked);
 
         return price;
     }
@@ -232,21 +232,21 @@ public class InventoryLeftPopup : MonoBehaviour
             price += tableManager.Get_DisassembleCost(data);
         }
 
-        bool check = false;
-        Color CheckColor = Color.black;
+        bool blocked = false;
+        Color costColor = Color.black;
 
         if (price <= 0)
         {
-            check = true;
+            blocked = true;
         }
         else
         {
-            check = !ItemDB.Check_EnoughMoneyType(TYPE_KEY.RESOURCE_GOLD, price);
-            CheckColor = (check == true) ? Color.red : Color.black;
+            blocked = !ItemDB.Check_EnoughMoneyType(TYPE_KEY.RESOURCE_GOLD, price);
+            costColor = (blocked == true) ? Color.red : Color.black;
         }
 
-        costLabel.color = CheckColor;
-        buttonBlock.SetActive(check);
+        costLabel.color = costColor;
+        buttonBlock.SetActive(blocked);
 
         return price;
     }
@@ -278,7 +278,7 @@ public class InventoryLeftPopup : MonoBehaviour
             return;
         }
 
-        bool check = false;
+        bool stepped = false;
 
         // Each call, including the first press, shortens the repeat delay.
         eventTime -= 0.2f;
@@ -298,16 +298,16 @@ public class InventoryLeftPopup : MonoBehaviour
             }
             else
             {
-                check = true;
+                stepped = true;
             }
         }
 
-        enchantmaterial = TableManager.GetInstance().Get_UpgradeMaterial(upgradeItemData.Get_ItemData());
+        enchantMaterialKey = TableManager.GetInstance().Get_UpgradeMaterial(upgradeItemData.Get_ItemData());
 
-        if (!ItemDB.Check_EnoughMaterial(enchantmaterial, upgradeAssinAmount))
+        if (!ItemDB.Check_EnoughMaterial(enchantMaterialKey, upgradeAssinAmount))
         {
             upgradeAssinAmount -= amount;
-            check = false;
+            stepped = false;
         }
 
         ItemData itemdata = upgradeItemData.Get_ItemData();
@@ -319,7 +319,7 @@ public class InventoryLeftPopup : MonoBehaviour
         prevSlot.Refresh_ItemStat(curStat);
         upgradeSlot.Refresh_ItemStat(curStat + upgradeStat);
 
-        if (check && amount != 0)
+        if (stepped && amount != 0)
         {
             SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.clickSound);
         }
@@ -425,9 +425,9 @@ public class InventoryLeftPopup : MonoBehaviour
             return false;
         }
 
-        if (ItemDB.Check_EnoughMaterial(enchantmaterial, upgradeAssinAmount) && ItemDB.Check_EnoughMoneyType(TYPE_KEY.RESOURCE_GOLD, upgradeCost))
+        if (ItemDB.Check_EnoughMaterial(enchantMaterialKey, upgradeAssinAmount) && ItemDB.Check_EnoughMoneyType(TYPE_KEY.RESOURCE_GOLD, upgradeCost))
         {
-            ItemDB.Progress_SpendMaterial((int)enchantmaterial, upgradeAssinAmount);
+            ItemDB.Progress_SpendMaterial((int)enchantMaterialKey, upgradeAssinAmount);
             ItemDB.Process_SpendMoneyType(TYPE_KEY.RESOURCE_GOLD, upgradeCost);
             ItemDB.Get_CharacterDB().Add_StatisticsValue(E_STATISTICS_KEY.KEY_ENCHANT_SPEND, upgradeAssinAmount);
             itemdata.enchantCount += upgradeAssinAmount;

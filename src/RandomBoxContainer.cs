@@ -31,7 +31,7 @@ public class RandomBoxContainer
     /// <summary>
     /// 클릭 버튼에 적용시키기
     /// </summary>
-    public bool Process_OpeningBox(RandomBox key)
+    public bool Process_OpeningBox(RandomBox box)
     {
         // Refuses while the tracked box is still in the list. If it was removed, a new box may
         // start.
@@ -46,11 +46,11 @@ public class RandomBoxContainer
             }
         }
 
-        // key must not be null. A box that is already opening or has finished cannot start again.
-        if (key.Check_CanOpen())
+        // box must not be null. A box that is already opening or has finished cannot start again.
+        if (box.Check_CanOpen())
         {
-            key.Progress_StartRandomBoxOpen();
-            openBox = key;
+            box.Progress_StartRandomBoxOpen();
+            openBox = box;
             return true;
         }
 
@@ -99,13 +99,13 @@ public class RandomBoxContainer
     /// </summary>
     public bool Check_OpenFinishBoxExist()
     {
-        bool tTempFlag;
+        bool tIsFinished;
         for (int i = 0; i < randomBoxes.Count; i++)
         {
-            tTempFlag = randomBoxes[i].Check_OpenFinish();
-            if (tTempFlag)
+            tIsFinished = randomBoxes[i].Check_OpenFinish();
+            if (tIsFinished)
             {
-                return tTempFlag;
+                return tIsFinished;
             }
         }
         return false;
