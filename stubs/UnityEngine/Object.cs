@@ -140,11 +140,11 @@ public class Object
             return (T)copy;
         }
         var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-        var pairs = new List<Component>();
+        var sourceComponents = new List<Component>();
         var clones = new List<GameObject>();
-        GameObject root = CloneTree(source, null, map, pairs, clones);
+        GameObject root = CloneTree(source, null, map, sourceComponents, clones);
         root.name = source.name + "(Clone)";
-        foreach (Component from in pairs)
+        foreach (Component from in sourceComponents)
         {
             CopyFields(from, (Component)map[from], map);
         }
@@ -157,7 +157,7 @@ public class Object
     }
 
     // Builds the clone hierarchy (no callbacks yet) and maps every original GameObject and component to its clone.
-    static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map, List<Component> pairs, List<GameObject> clones)
+    static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map, List<Component> sourceComponents, List<GameObject> clones)
     {
         var go = new GameObject(src.name, true);
         go.tag = src.tag;
@@ -170,13 +170,13 @@ public class Object
             var copy = (Component)Activator.CreateInstance(c.GetType(), true);
             go.Attach(copy);
             map[c] = copy;
-            pairs.Add(c);
+            sourceComponents.Add(c);
         }
         go.transform.parentT = parent;
         parent?.children.Add(go.transform);
         foreach (Transform child in src.transform.children)
         {
-            CloneTree(child.gameObject, go.transform, map, pairs, clones);
+            CloneTree(child.gameObject, go.transform, map, sourceComponents, clones);
         }
         return go;
     }

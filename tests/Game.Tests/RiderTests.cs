@@ -43,7 +43,7 @@ public class RiderTests
         return names;
     }
 
-    static void Stop(RunnerControll runner, float runTopSpeed)
+    static void SetTopSpeed(RunnerControll runner, float runTopSpeed)
     {
         runner.Init_LvPerInGameStat(new InGameStatData { runTopSpeed = runTopSpeed, maxPower = 6.72f, powerCharge = 1.86f });
     }
@@ -104,11 +104,11 @@ public class RiderTests
         point.transform.rotation = Quaternion.Euler(0, 30, 0);
         runner.SendMessage("OnTriggerEnter", point.GetComponent<Collider>());
 
-        Stop(runner, 0);
+        SetTopSpeed(runner, 0);
         Engine.RunFor(0.9f);
-        Stop(runner, 16);
+        SetTopSpeed(runner, 16);
         Engine.Run(3);
-        Stop(runner, 0);
+        SetTopSpeed(runner, 0);
         Engine.RunFor(0.9f);
         Assert.NotEqual(point.transform.position, runner.transform.position);
 

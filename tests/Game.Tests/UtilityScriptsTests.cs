@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class SmallJobsTests
+public class UtilityScriptsTests
 {
     [Fact]
     public void Aes_FileOfOddLength_RoundTripsThroughBothDecrypts_AndTheStreamOverloadEncryptsAllItsInput()
